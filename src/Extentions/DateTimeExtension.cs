@@ -162,7 +162,7 @@ namespace ZeiterfassungSDK.Extentions
             return number == 1 ? singular : plural;
         }
 
-        public static string ToZeiterfassungString(this DateTime d, bool IncludeDay)
+        public static string ToZeiterfassungString(this DateTime d, bool IncludeDay = true)
         {
             if (!IncludeDay)
                 return $"{d.Year}-{d.Month}";

@@ -6,7 +6,6 @@ using RestSharp;
 using Newtonsoft.Json;
 using ZeiterfassungSDK.Classes;
 using ZeiterfassungSDK.Core.Classes;
-using ZeiterfassungSDK.Core.Interfaces;
 using ZeiterfassungSDK.DTOs;
 using ZeiterfassungSDK.Entitys;
 using ZeiterfassungSDK.Enums;
@@ -14,7 +13,6 @@ using ZeiterfassungSDK.Extentions;
 using ZeiterfassungSDK.Handler;
 using ZeiterfassungSDK.Models;
 using ZeiterfassungSDK.RequestObjects;
-using ZeiterfassungSDK.Services.LexwareServices;
 
 
 namespace ZeiterfassungSDK.Repositories {

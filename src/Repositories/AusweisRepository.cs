@@ -9,7 +9,6 @@ using ZeiterfassungSDK.Core.Classes;
 using ZeiterfassungSDK.DTOs;
 using ZeiterfassungSDK.Entitys;
 using ZeiterfassungSDK.Handler;
-using ZeiterfassungSDK.Services.LexwareServices;
 
 
 namespace ZeiterfassungSDK.Repositories {

@@ -10,7 +10,6 @@ using ZeiterfassungSDK.DTOs;
 using ZeiterfassungSDK.Entitys;
 using ZeiterfassungSDK.Enums;
 using ZeiterfassungSDK.Handler;
-using ZeiterfassungSDK.Json;
 using ZeiterfassungSDK.Repositories;
 
 namespace ZeiterfassungSDK.Repositories

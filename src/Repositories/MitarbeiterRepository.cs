@@ -11,7 +11,6 @@ using ZeiterfassungSDK.Extentions;
 using ZeiterfassungSDK.Handler;
 using ZeiterfassungSDK.Models;
 using ZeiterfassungSDK.RequestObjects;
-using ZeiterfassungSDK.ResponseObjects;
 
 namespace ZeiterfassungSDK.Repositories
 {

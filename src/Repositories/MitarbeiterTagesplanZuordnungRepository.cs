@@ -7,7 +7,6 @@ using ZeiterfassungSDK.Classes;
 using ZeiterfassungSDK.Core.Classes;
 using ZeiterfassungSDK.DTOs;
 using ZeiterfassungSDK.Entitys;
-using ZeiterfassungSDK.ResponseObjects;
 using ZeiterfassungSDK.RequestObjects;
 using ZeiterfassungSDK.Handler;
 using ZeiterfassungSDK.Extentions;

@@ -11,7 +11,6 @@ using ZeiterfassungSDK.Entitys;
 using ZeiterfassungSDK.Handler;
 using ZeiterfassungSDK.DTOs;
 using ZeiterfassungSDK.Extentions;
-using ZeiterfassungSDK.InfoObjects;
 using ZeiterfassungSDK.Classes;
 
 namespace ZeiterfassungSDK.Repositories

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 
 using ZeiterfassungSDK.Entitys;
-using ZeiterfassungSDK.Tools;
 
 using RestSharp;
 using ZeiterfassungSDK.Handler;

@@ -1,7 +1,6 @@
 using System;
 
 using ZeiterfassungSDK.Entitys;
-using ZeiterfassungSDK.Tools;
 
 using RestSharp;
 using ZeiterfassungSDK.Handler;

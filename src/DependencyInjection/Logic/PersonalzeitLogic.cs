@@ -1,6 +1,7 @@
 using System.Globalization;
 using ZeiterfassungSDK.DependencyInjection.Conf;
 using ZeiterfassungSDK.DependencyInjection.Modules.Terminal;
+using ZeiterfassungSDK.DependencyInjection.Modules.Fehlzeits;
 using ZeiterfassungSDK.DependencyInjection.Modules.User;
 using ZeiterfassungSDK.DTOs;
 using ZeiterfassungSDK.Entitys;

@@ -5,7 +5,6 @@ using RestSharp;
 using ZeiterfassungSDK.DependencyInjection.Base;
 using ZeiterfassungSDK.DTOs;
 using ZeiterfassungSDK.Entitys;
-using ZeiterfassungSDK.Interface;
 using ZeiterfassungSDK.Extentions;
 using ZeiterfassungSDK.Models;
 
@@ -98,6 +97,21 @@ namespace ZeiterfassungSDK.DependencyInjection.Modules.Fehlzeits
 			var request = new RestRequest($"{typeof(Fehlzeit).Name}/workdays/{MitarbeiterID}", Method.Get);
 
 			var response = await RestClient.ExecuteAsync<List<int>>(request);
+
+			if (!response.IsSuccessful)
+				return null;
+			else
+				return response.Data;
+		}
+		/// <summary>
+		/// Holt die Fehlzeiten des angemeldeten Mitarbeiters im angegebenen Zeitraum
+		/// </summary>
+		/// <returns>Fehlzeiten</returns>
+		public async Task<List<Fehlzeit>> GetFehlzeiten(DateTime from, DateTime to)
+		{
+			var request = new RestRequest($"{EndpointRoute}/{from.ToZeiterfassungString(true)}/{to.ToZeiterfassungString(true)}", Method.Get);
+
+			var response = await RestClient.ExecuteAsync<List<Fehlzeit>>(request);
 
 			if (!response.IsSuccessful)
 				return null;

@@ -4,7 +4,6 @@ using System.Threading.Tasks;
 using RestSharp;
 using ZeiterfassungSDK.DependencyInjection.Base;
 using ZeiterfassungSDK.Entitys;
-using ZeiterfassungSDK.Interface;
 
 namespace ZeiterfassungSDK.DependencyInjection.Modules.User
 {

@@ -5,7 +5,6 @@ using System;
 using System.Threading.Tasks;
 using ZeiterfassungSDK.DependencyInjection.Conf;
 using ZeiterfassungSDK.DTOs;
-using ZeiterfassungSDK.Interface;
 
 namespace ZeiterfassungSDK.DependencyInjection.Modules.User
 {

@@ -120,7 +120,7 @@ namespace ZeiterfassungSDK.DependencyInjection.Modules.User
 		/// The flag separates a failed request from a successful one with no body. Data may be null
 		/// while IsSuccess is true.
 		/// </summary>
-		public async Task<(PersonalzeitOffenDTO day, bool IsSuccess)> GetOffenDTOAsyncV2()
+		public async Task<(PersonalzeitOffenDTO dto, bool suc)> GetOffenDTOAsyncV2()
         {
 			var webRequest = new RestRequest("Personalzeit/offen");
 

@@ -1,0 +1,8 @@
+namespace ZeiterfassungSDK.Classes
+{
+    public class AuthenticateRequest
+    {
+        public string Username { get; set; }
+        public string Password { get; set; }
+    }
+}

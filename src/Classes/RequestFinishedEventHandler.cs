@@ -1,0 +1,4 @@
+namespace ZeiterfassungSDK.Classes
+{
+    public delegate void RequestFinishedEventHandler();
+}

@@ -1,0 +1,6 @@
+namespace ZeiterfassungSDK.Core.Classes
+{
+    public class TerminalConfiguration
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace ZeiterfassungSDK.Core.Classes
+{
+    public class TerminalConfigurationV2
+    {
+        public string Seriennummer { get; set; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace ZeiterfassungSDK.DTOs.Administration
+{
+    public class AuswertungDTO
+    {
+    }
+}

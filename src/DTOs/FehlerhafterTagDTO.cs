@@ -1,0 +1,7 @@
+namespace ZeiterfassungSDK.DTOs
+{
+    public class FehlerhafterTagDTO
+    {
+        public string FriendlyTitle { get; set; }
+    }
+}

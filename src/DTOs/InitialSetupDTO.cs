@@ -1,0 +1,6 @@
+namespace ZeiterfassungSDK.DTOs
+{
+    public class InitialSetupDTO
+    {
+    }
+}

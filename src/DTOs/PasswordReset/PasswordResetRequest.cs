@@ -1,0 +1,7 @@
+namespace ZeiterfassungSDK.DTOs.PasswordReset
+{
+    public class PasswordResetRequest
+    {
+        public string Email { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+using ZeiterfassungSDK.Entitys;
+
+namespace ZeiterfassungSDK.DTOs
+{
+    public class PersonalzeitOffenDTO
+    {
+        public Personalzeit Personalzeit { get; set; }
+    }
+}

@@ -1,0 +1,9 @@
+namespace ZeiterfassungSDK.DTOs.Timeline
+{
+    public enum TimelineEntryType
+    {
+        Personalzeit,
+        Unterbrechung,
+        Fehlzeit
+    }
+}

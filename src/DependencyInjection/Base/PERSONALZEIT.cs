@@ -1,0 +1,7 @@
+namespace ZeiterfassungSDK.DependencyInjection.Base
+{
+    public static class PERSONALZEIT
+    {
+        public const string ENDPOINT = "Personalzeit";
+    }
+}

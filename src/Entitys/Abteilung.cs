@@ -1,0 +1,7 @@
+namespace ZeiterfassungSDK.Entitys
+{
+    public class Abteilung
+    {
+        public int AbteilungID { get; set; }
+    }
+}

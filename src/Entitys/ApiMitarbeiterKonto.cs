@@ -1,0 +1,7 @@
+namespace ZeiterfassungSDK.Entitys
+{
+    public class ApiMitarbeiterKonto
+    {
+        public int ApiMitarbeiterKontoID { get; set; }
+    }
+}

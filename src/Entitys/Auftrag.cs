@@ -1,0 +1,7 @@
+namespace ZeiterfassungSDK.Entitys
+{
+    public class Auftrag
+    {
+        public int AuftragID { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace ZeiterfassungSDK.Entitys
+{
+    public class AuftragTag
+    {
+        public int AuftragTagID { get; set; }
+    }
+}

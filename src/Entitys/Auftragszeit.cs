@@ -1,0 +1,7 @@
+namespace ZeiterfassungSDK.Entitys
+{
+    public class Auftragszeit
+    {
+        public int AuftragszeitID { get; set; }
+    }
+}

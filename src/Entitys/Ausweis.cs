@@ -1,0 +1,7 @@
+namespace ZeiterfassungSDK.Entitys
+{
+    public class Ausweis
+    {
+        public int AusweisID { get; set; }
+    }
+}

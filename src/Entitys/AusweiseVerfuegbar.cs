@@ -1,0 +1,7 @@
+namespace ZeiterfassungSDK.Entitys
+{
+    public class AusweiseVerfuegbar
+    {
+        public int AusweiseVerfuegbarID { get; set; }
+    }
+}

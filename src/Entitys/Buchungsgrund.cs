@@ -1,0 +1,7 @@
+namespace ZeiterfassungSDK.Entitys
+{
+    public class Buchungsgrund
+    {
+        public int BuchungsgrundID { get; set; }
+    }
+}

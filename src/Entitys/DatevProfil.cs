@@ -1,0 +1,7 @@
+namespace ZeiterfassungSDK.Entitys
+{
+    public class DatevProfil
+    {
+        public int DatevProfilID { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace ZeiterfassungSDK.Entitys
+{
+    public class DatevProfilLohnarten
+    {
+        public int DatevProfilLohnartenID { get; set; }
+    }
+}

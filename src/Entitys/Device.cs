@@ -1,0 +1,7 @@
+namespace ZeiterfassungSDK.Entitys
+{
+    public class Device
+    {
+        public int DeviceID { get; set; }
+    }
+}

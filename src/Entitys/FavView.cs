@@ -1,0 +1,7 @@
+namespace ZeiterfassungSDK.Entitys
+{
+    public class FavView
+    {
+        public int FavViewID { get; set; }
+    }
+}

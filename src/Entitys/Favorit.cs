@@ -1,0 +1,7 @@
+namespace ZeiterfassungSDK.Entitys
+{
+    public class Favorit
+    {
+        public int FavoritID { get; set; }
+    }
+}

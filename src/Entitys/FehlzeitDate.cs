@@ -1,0 +1,7 @@
+namespace ZeiterfassungSDK.Entitys
+{
+    public class FehlzeitDate
+    {
+        public int FehlzeitDateID { get; set; }
+    }
+}

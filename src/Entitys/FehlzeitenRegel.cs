@@ -1,0 +1,7 @@
+namespace ZeiterfassungSDK.Entitys
+{
+    public class FehlzeitenRegel
+    {
+        public int FehlzeitenRegelID { get; set; }
+    }
+}

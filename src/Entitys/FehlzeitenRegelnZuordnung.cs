@@ -1,0 +1,7 @@
+namespace ZeiterfassungSDK.Entitys
+{
+    public class FehlzeitenRegelnZuordnung
+    {
+        public int FehlzeitenRegelnZuordnungID { get; set; }
+    }
+}

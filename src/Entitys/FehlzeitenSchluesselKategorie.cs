@@ -1,0 +1,7 @@
+namespace ZeiterfassungSDK.Entitys
+{
+    public class FehlzeitenSchluesselKategorie
+    {
+        public int FehlzeitenSchluesselKategorieID { get; set; }
+    }
+}

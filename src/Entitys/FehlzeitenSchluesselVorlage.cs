@@ -1,0 +1,7 @@
+namespace ZeiterfassungSDK.Entitys
+{
+    public class FehlzeitenSchluesselVorlage
+    {
+        public int FehlzeitenSchluesselVorlageID { get; set; }
+    }
+}

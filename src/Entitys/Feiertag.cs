@@ -1,0 +1,7 @@
+namespace ZeiterfassungSDK.Entitys
+{
+    public class Feiertag
+    {
+        public int FeiertagID { get; set; }
+    }
+}

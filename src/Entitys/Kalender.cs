@@ -1,0 +1,7 @@
+namespace ZeiterfassungSDK.Entitys
+{
+    public class Kalender
+    {
+        public int KalenderID { get; set; }
+    }
+}

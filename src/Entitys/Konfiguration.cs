@@ -1,0 +1,7 @@
+namespace ZeiterfassungSDK.Entitys
+{
+    public class Konfiguration
+    {
+        public int KonfigurationID { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace ZeiterfassungSDK.Entitys
+{
+    public class KonfigurationOption
+    {
+        public int KonfigurationOptionID { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace ZeiterfassungSDK.Entitys
+{
+    public class KonfigurationOptionKategorie
+    {
+        public int KonfigurationOptionKategorieID { get; set; }
+    }
+}

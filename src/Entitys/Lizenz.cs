@@ -1,0 +1,7 @@
+namespace ZeiterfassungSDK.Entitys
+{
+    public class Lizenz
+    {
+        public int LizenzID { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace ZeiterfassungSDK.Entitys
+{
+    public class LizenzLog
+    {
+        public int LizenzLogID { get; set; }
+    }
+}

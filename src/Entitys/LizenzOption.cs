@@ -1,0 +1,7 @@
+namespace ZeiterfassungSDK.Entitys
+{
+    public class LizenzOption
+    {
+        public int LizenzOptionID { get; set; }
+    }
+}

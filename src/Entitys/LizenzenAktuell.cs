@@ -1,0 +1,7 @@
+namespace ZeiterfassungSDK.Entitys
+{
+    public class LizenzenAktuell
+    {
+        public int LizenzenAktuellID { get; set; }
+    }
+}

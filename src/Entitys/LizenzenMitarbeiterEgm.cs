@@ -1,0 +1,7 @@
+namespace ZeiterfassungSDK.Entitys
+{
+    public class LizenzenMitarbeiterEgm
+    {
+        public int LizenzenMitarbeiterEgmID { get; set; }
+    }
+}

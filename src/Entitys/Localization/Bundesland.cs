@@ -1,0 +1,7 @@
+namespace ZeiterfassungSDK.Entitys.Localization
+{
+    public class Bundesland
+    {
+        public int BundeslandID { get; set; }
+    }
+}

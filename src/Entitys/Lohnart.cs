@@ -1,0 +1,7 @@
+namespace ZeiterfassungSDK.Entitys
+{
+    public class Lohnart
+    {
+        public int LohnartID { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace ZeiterfassungSDK.Entitys
+{
+    public class LohnartDatev
+    {
+        public int LohnartDatevID { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace ZeiterfassungSDK.Entitys
+{
+    public class LohnartDatevLodas
+    {
+        public int LohnartDatevLodasID { get; set; }
+    }
+}

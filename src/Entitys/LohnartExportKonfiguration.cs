@@ -1,0 +1,7 @@
+namespace ZeiterfassungSDK.Entitys
+{
+    public class LohnartExportKonfiguration
+    {
+        public int LohnartExportKonfigurationID { get; set; }
+    }
+}

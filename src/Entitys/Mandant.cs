@@ -1,0 +1,7 @@
+namespace ZeiterfassungSDK.Entitys
+{
+    public class Mandant
+    {
+        public int MandantID { get; set; }
+    }
+}

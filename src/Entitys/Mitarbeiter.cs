@@ -1,0 +1,7 @@
+namespace ZeiterfassungSDK.Entitys
+{
+    public class Mitarbeiter
+    {
+        public int MitarbeiterID { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace ZeiterfassungSDK.Entitys
+{
+    public class MitarbeiterRolleZuordnung
+    {
+        public int MitarbeiterRolleZuordnungID { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace ZeiterfassungSDK.Entitys
+{
+    public class MitarbeiterTagesplanZuordnung
+    {
+        public int MitarbeiterTagesplanZuordnungID { get; set; }
+    }
+}

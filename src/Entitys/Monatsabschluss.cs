@@ -1,0 +1,7 @@
+namespace ZeiterfassungSDK.Entitys
+{
+    public class Monatsabschluss
+    {
+        public int MonatsabschlussID { get; set; }
+    }
+}

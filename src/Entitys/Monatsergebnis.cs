@@ -1,0 +1,7 @@
+namespace ZeiterfassungSDK.Entitys
+{
+    public class Monatsergebnis
+    {
+        public int MonatsergebnisID { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace ZeiterfassungSDK.Entitys
+{
+    public class Monatsumbuchung
+    {
+        public int MonatsumbuchungID { get; set; }
+    }
+}

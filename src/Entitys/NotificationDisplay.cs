@@ -1,0 +1,7 @@
+namespace ZeiterfassungSDK.Entitys
+{
+    public class NotificationDisplay
+    {
+        public int NotificationDisplayID { get; set; }
+    }
+}

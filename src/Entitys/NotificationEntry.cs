@@ -1,0 +1,7 @@
+namespace ZeiterfassungSDK.Entitys
+{
+    public class NotificationEntry
+    {
+        public int NotificationEntryID { get; set; }
+    }
+}

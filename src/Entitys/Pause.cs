@@ -1,0 +1,7 @@
+namespace ZeiterfassungSDK.Entitys
+{
+    public class Pause
+    {
+        public int PauseID { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace ZeiterfassungSDK.Entitys
+{
+    public class PausenGruppe
+    {
+        public int PausenGruppeID { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace ZeiterfassungSDK.Entitys
+{
+    public class PausenTyp
+    {
+        public int PausenTypID { get; set; }
+    }
+}

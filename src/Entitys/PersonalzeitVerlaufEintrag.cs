@@ -1,0 +1,7 @@
+namespace ZeiterfassungSDK.Entitys
+{
+    public class PersonalzeitVerlaufEintrag
+    {
+        public int PersonalzeitVerlaufEintragID { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace ZeiterfassungSDK.Entitys
+{
+    public class Rolle
+    {
+        public int RolleID { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace ZeiterfassungSDK.Entitys
+{
+    public class SonderProgrammierung
+    {
+        public int SonderProgrammierungID { get; set; }
+    }
+}

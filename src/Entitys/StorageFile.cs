@@ -1,0 +1,7 @@
+namespace ZeiterfassungSDK.Entitys
+{
+    public class StorageFile
+    {
+        public int StorageFileID { get; set; }
+    }
+}

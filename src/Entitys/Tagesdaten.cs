@@ -1,0 +1,7 @@
+namespace ZeiterfassungSDK.Entitys
+{
+    public class Tagesdaten
+    {
+        public int TagesdatenID { get; set; }
+    }
+}

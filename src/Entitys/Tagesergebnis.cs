@@ -1,0 +1,7 @@
+namespace ZeiterfassungSDK.Entitys
+{
+    public class Tagesergebnis
+    {
+        public int TagesergebnisID { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace ZeiterfassungSDK.Entitys
+{
+    public class Tagesplan
+    {
+        public int TagesplanID { get; set; }
+    }
+}

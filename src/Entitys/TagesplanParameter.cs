@@ -1,0 +1,7 @@
+namespace ZeiterfassungSDK.Entitys
+{
+    public class TagesplanParameter
+    {
+        public int TagesplanParameterID { get; set; }
+    }
+}

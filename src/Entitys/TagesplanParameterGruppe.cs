@@ -1,0 +1,7 @@
+namespace ZeiterfassungSDK.Entitys
+{
+    public class TagesplanParameterGruppe
+    {
+        public int TagesplanParameterGruppeID { get; set; }
+    }
+}

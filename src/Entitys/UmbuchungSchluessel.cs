@@ -1,0 +1,7 @@
+namespace ZeiterfassungSDK.Entitys
+{
+    public class UmbuchungSchluessel
+    {
+        public int UmbuchungSchluesselID { get; set; }
+    }
+}

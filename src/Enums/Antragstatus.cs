@@ -1,0 +1,9 @@
+namespace ZeiterfassungSDK.Enums
+{
+    public enum Antragstatus
+    {
+        Angetragen,
+        Genehmigt,
+        Abgelehnt
+    }
+}

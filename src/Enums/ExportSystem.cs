@@ -1,0 +1,9 @@
+namespace ZeiterfassungSDK.Enums
+{
+    public enum ExportSystem
+    {
+        DatevLodas,
+        DatevLuG,
+        Lexware
+    }
+}

@@ -1,0 +1,9 @@
+namespace ZeiterfassungSDK.Enums.Localization
+{
+    public enum Land
+    {
+        Deutschland,
+        Oesterreich,
+        Schweiz
+    }
+}

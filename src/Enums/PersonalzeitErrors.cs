@@ -1,0 +1,7 @@
+namespace ZeiterfassungSDK.Enums
+{
+    public enum PersonalzeitErrors
+    {
+        Unbekannt
+    }
+}

@@ -1,0 +1,11 @@
+namespace ZeiterfassungSDK.Enums
+{
+    public enum PersonalzeitVerlaufEintragFunktion
+    {
+        Start,
+        Ende,
+        StartManuel,
+        EndeManuel,
+        Manuell
+    }
+}

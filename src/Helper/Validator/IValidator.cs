@@ -1,0 +1,7 @@
+namespace ZeiterfassungSDK.Helper.Validator
+{
+    public interface IValidator<T>
+    {
+        bool Validate(T item, out string Exception);
+    }
+}

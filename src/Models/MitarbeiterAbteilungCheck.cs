@@ -1,0 +1,6 @@
+namespace ZeiterfassungSDK.Models
+{
+    public class MitarbeiterAbteilungCheck
+    {
+    }
+}

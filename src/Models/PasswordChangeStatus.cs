@@ -1,0 +1,9 @@
+namespace ZeiterfassungSDK.Models
+{
+    public enum PasswordChangeStatus
+    {
+        OK,
+        FEHLER,
+        Other
+    }
+}

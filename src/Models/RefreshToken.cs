@@ -1,0 +1,7 @@
+namespace ZeiterfassungSDK.Models
+{
+    public class RefreshToken
+    {
+        public int RefreshTokenID { get; set; }
+    }
+}

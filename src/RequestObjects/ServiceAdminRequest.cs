@@ -1,0 +1,6 @@
+namespace ZeiterfassungSDK.RequestObjects
+{
+    public class ServiceAdminRequest
+    {
+    }
+}
