@@ -78,9 +78,9 @@ public class PersonalzeitLogic
 
         Personalzeit? pze = await _personalzeitService.Create(pzecreate, function);
         
-        // Marks the state as running only when the service returned the created period; ActivePze
-        // is not set here.
+        // Marks the state as running only when the service returned the created period.
         _cacheLogic.IsActive = pze is not null;
+        _cacheLogic.ActivePze = pze;
     }
 
     public async Task Stop(Buchungsgrund? buchungsgrund = null, DateTime? date = null)
