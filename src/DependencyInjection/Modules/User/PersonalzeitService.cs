@@ -49,6 +49,7 @@ namespace ZeiterfassungSDK.DependencyInjection.Modules.User
         {
             var webRequest = new RestRequest("personalzeit",Method.Post);
 			webRequest.AddJsonBody(personalzeit);
+			webRequest.AddHeader("funktion", ((int)buchungsID).ToString());
 			
 			var webResponse = await this.RestClient.ExecuteAsync<Personalzeit>(webRequest);
 			return webResponse.IsSuccessful ? webResponse.Data : null;
@@ -62,6 +63,7 @@ namespace ZeiterfassungSDK.DependencyInjection.Modules.User
         {
 			var webRequest = new RestRequest($"personalzeit" + $"/{personalzeit.PersonalzeitID}", Method.Put);
 			webRequest.AddJsonBody(personalzeit);
+			webRequest.AddHeader("funktion", ((int)buchungsID).ToString());
 
 			var webResponse = await this.RestClient.ExecuteAsync<Personalzeit>(webRequest);
 			return webResponse.IsSuccessful ? webResponse.Data : null;
