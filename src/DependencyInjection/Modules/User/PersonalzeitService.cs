@@ -84,7 +84,7 @@ namespace ZeiterfassungSDK.DependencyInjection.Modules.User
 		}
 		public async Task<List<MinimalPersonalzeitDTO>> GetPersonalzeit(int Tage)
         {
-			var webRequest = new RestRequest("Tage");
+			var webRequest = new RestRequest($"Personalzeit/view/minimal/tage/{Tage}");
 
 			var webResponse = await this.RestClient.ExecuteAsync<List<MinimalPersonalzeitDTO>>(webRequest);
 			return webResponse.IsSuccessful ? webResponse.Data : null;
@@ -144,9 +144,7 @@ namespace ZeiterfassungSDK.DependencyInjection.Modules.User
 
 		public async Task<List<PZEMobileOverview>> GetPersonalzeitbyDate(DateTime date)
         {
-			// This is the same date route as ByDate but is deserialized into the mobile overview
-			// type, so the server's payload must fit both shapes.
-			var webRequest = new RestRequest($"Personalzeit/ByDate/{date.ToZeiterfassungString()}");
+			var webRequest = new RestRequest($"Personalzeit/view/Personalzeit/ByDate/{date.ToZeiterfassungString()}");
 
 			var webResponse = await this.RestClient.ExecuteAsync<List<PZEMobileOverview>>(webRequest);
 			return webResponse.IsSuccessful ? webResponse.Data : null;
@@ -160,7 +158,7 @@ namespace ZeiterfassungSDK.DependencyInjection.Modules.User
 		}
 		public async Task<List<VerwaltungAuswertungDTO>> GetPersonalzeitViewModelVerwaltungsAuswertungByMitarbeiter(int MitarbeiterID)
         {
-			var webRequest = new RestRequest($"MitarbeiterID");
+			var webRequest = new RestRequest($"Personalzeit/view/verwaltung/auswertung/ByMitarbeiter/{MitarbeiterID}");
 
 			var webResponse = await this.RestClient.ExecuteAsync<List<VerwaltungAuswertungDTO>>(webRequest);
 			return webResponse.IsSuccessful ? webResponse.Data : null;
@@ -169,7 +167,7 @@ namespace ZeiterfassungSDK.DependencyInjection.Modules.User
 
 		public async Task<Personalzeit> ModifyWithoutReset(int key, Personalzeit obj)
 		{
-			var webRequest = new RestRequest($"key",Method.Put);
+			var webRequest = new RestRequest($"Personalzeit/noreset/{key}",Method.Put);
 			webRequest.AddJsonBody(obj);
 
 			var webResponse = await this.RestClient.ExecuteAsync<Personalzeit>(webRequest);
