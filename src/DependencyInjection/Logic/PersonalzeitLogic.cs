@@ -193,6 +193,7 @@ public class PersonalzeitLogic
     {
         // Weekly sums are rebuilt from scratch on every call.
         _cacheLogic.WeeklyPZEsum.Clear();
+        _dailytotalZeit = TimeSpan.Zero;
         List<Personalzeit>? data = await _personalzeitService.GetAllByMitarbeiterAsync();
         List<Fehlzeit> fzlist = await _fehlzeitService.GetFehlzeiten(DateTime.Now.AddDays(-70), DateTime.Now);
         if (data is null) return null;
@@ -211,7 +212,7 @@ public class PersonalzeitLogic
             days.Add(pensz.GewertetDatum is not null ? pensz.GewertetDatum.Value.Date : pensz.Start.Date);
         }
 
-        days = days.Distinct().ToList();
+        days = days.Distinct().OrderBy(x => x).ToList();
 
         //generate a range of days
         for (DateTime date = days.FirstOrDefault(); date <= days.LastOrDefault(); date = date.AddDays(1))
@@ -258,6 +259,8 @@ public class PersonalzeitLogic
                         .Sum(x => (x.GewertetStart.HasValue && x.GewertetEnde.HasValue
                             ? x.GewertetEnde.Value - x.GewertetStart.Value
                             : TimeSpan.Zero).TotalMinutes));
+                if (day.Date == DateTime.Now.Date)
+                    _dailytotalZeit = dailyHours;
                 int calwk = (((collection[0].GewertetDatum is null
                     ? collection[0].Start.Year
                     : collection[0].GewertetDatum!.Value.Year) + 10000) * 100) + calendarweek;
