@@ -39,12 +39,12 @@ public class PersonalzeitOverviewLogic
         if (request is null)
             return null;
         
-        CacheData(request);
+        CacheData(request, key);
 
         return request;
     }
 
-    private void CacheData(WeekOverviewDto? data)
+    private void CacheData(WeekOverviewDto? data, string key)
     {
         var cacheExpirationOptions = new MemoryCacheEntryOptions
         {
@@ -53,10 +53,7 @@ public class PersonalzeitOverviewLogic
                 : _cacheExpiration
         };
 
-        // The key year comes from FirstDayOfWeek, which must match the year callers pass to
-        // GetOverview or the entry is never hit.
-        _cache.Set($"Data_{data?.CalendarWeek}_{data?.FirstDayOfWeek?.Year ?? DateTime.Now.Year}", data,
-            cacheExpirationOptions);
+        _cache.Set(key, data, cacheExpirationOptions);
     }
     
     private DateTime GetMondayOfCurrentWeek()
