@@ -51,9 +51,8 @@ namespace ZeiterfassungSDK.Repositories
 
         public async Task<bool> DeleteMany(List<Fehlzeit> Fehlzeits)
         {
-            // The list is formatted with string.Format, so the route holds its type name rather
-            // than ids; the entries go in the JSON body.
-            RestObject rObj = new RestObject(new RestRequest(string.Format("{0}Fehlzeit/many/{1}", Configuration.API_ROUTE, Fehlzeits), Method.Delete));
+            // The entries go in the JSON body.
+            RestObject rObj = new RestObject(new RestRequest(Configuration.API_ROUTE + "Fehlzeit/many", Method.Delete));
             rObj.RestRequest.AddJsonBody<List<Fehlzeit>>(Fehlzeits);
 
             RequestHandler.SendRequest(rObj);
