@@ -98,7 +98,7 @@ namespace ZeiterfassungSDK.DependencyInjection.Modules.Terminal
         /// <returns></returns>
         public bool PostUrlaubsAntrag(UrlaubsantragRequest urlaubsantragRequest, string ausweis)
         {
-            var request = new RestRequest("urlaubsantrag/antragterminal", Method.Post);
+            var request = new RestRequest("urlaubsantrag/antrag/terminal", Method.Post);
             // The card number goes in the query string, and the request body holds the vacation
             // data.
             request.AddQueryParameter("ausweis", ausweis);
