@@ -45,9 +45,8 @@ namespace ZeiterfassungSDK.DependencyInjection.Modules.User
 		/// <returns>Check-Objekt</returns>
 		public async Task<AusweisCheckDTO> GetAusweisCheckAsync(string ausweisnummer)
 		{
-			// The card number is not added to the request, so every call sends the same query
-			// whatever is passed in.
-			var request = new RestRequest($"{typeof(Ausweis).Name}/check", Method.Get);
+			var request = new RestRequest($"{typeof(Ausweis).Name}/check", Method.Get)
+				.AddQueryParameter("ausweisnummer", ausweisnummer);
 			var response = await RestClient.ExecuteAsync<AusweisCheckDTO>(request);
 			if (!response.IsSuccessful)
 				return null;
