@@ -53,9 +53,8 @@ namespace ZeiterfassungSDK.Repositories
             {
                 await Task.Delay(loopDelay);
             }
-            // Unlike the other methods, this reads RestResponse without a null check, so a missing
-            // response throws.
-            return rObj.RestResponse.IsSuccessful;
+            // A missing response (any answer but 200 or 201) gives false.
+            return rObj.RestResponse != null && rObj.RestResponse.IsSuccessful;
         }
 
         public async Task<int[]> GetFeiertagsByMonth(DateTime month)
