@@ -25,9 +25,7 @@ namespace ZeiterfassungSDK.DependencyInjection.Modules.Monatsabschluesse
             var request = new RestRequest("Monatsabschluss/abgeschlossen/" + date.ToZeiterfassungString(), Method.Get);
             var result = RestClient.Execute<bool>(request);
 
-            // default here is bool's default, because Data is bool. A failed call therefore
-            // returns false, not null, and cannot be told apart from "not closed".
-            return result.IsSuccessful ? result.Data : default;
+            return result.IsSuccessful ? result.Data : null;
         }
         /// <summary>
         /// Check if a Month is closed. 
@@ -39,7 +37,7 @@ namespace ZeiterfassungSDK.DependencyInjection.Modules.Monatsabschluesse
             var request = new RestRequest("Monatsabschluss/abgeschlossen/" + date.ToZeiterfassungString(), Method.Get);
             RestResponse<bool> response = await RestClient.ExecuteAsync<bool>(request);
 
-            return response.IsSuccessful ? response.Data : default;
+            return response.IsSuccessful ? response.Data : null;
         }
         /// <summary>
         /// Get Date of the last Monatsabschluss
@@ -50,9 +48,7 @@ namespace ZeiterfassungSDK.DependencyInjection.Modules.Monatsabschluesse
             var request = new RestRequest("Monatsabschluss/GetAbschlussdatum", Method.Get);
             var result = RestClient.Execute<DateTime>(request);
 
-            // default is DateTime.MinValue here, not null, so a failure returns 01.01.0001 wrapped
-            // in the nullable.
-            return result.IsSuccessful ? result.Data : default;
+            return result.IsSuccessful ? result.Data : null;
         }
         /// <summary>
         /// Get Date of the last Monatsabschluss
@@ -62,7 +58,7 @@ namespace ZeiterfassungSDK.DependencyInjection.Modules.Monatsabschluesse
         {
             var request = new RestRequest("Monatsabschluss/GetAbschlussdatum", Method.Get);
             RestResponse<DateTime> response = await RestClient.ExecuteAsync<DateTime>(request);
-            return response.IsSuccessful ? response.Data : default;
+            return response.IsSuccessful ? response.Data : null;
         }
         /// <summary>
         /// Setz den Monatsabschluss Datum.
@@ -76,7 +72,7 @@ namespace ZeiterfassungSDK.DependencyInjection.Modules.Monatsabschluesse
             var request = new RestRequest("Monatsabschluss/SetAbschlussdatum/" + date.ToZeiterfassungString(), Method.Post);
             var result = RestClient.Execute<DateTime>(request);
 
-            return result.IsSuccessful ? result.Data : default;
+            return result.IsSuccessful ? result.Data : null;
         }
         /// <summary>
         /// Setz den Monatsabschluss Datum.
@@ -88,8 +84,7 @@ namespace ZeiterfassungSDK.DependencyInjection.Modules.Monatsabschluesse
             var request = new RestRequest("Monatsabschluss/SetAbschlussdatum/" + date.ToZeiterfassungString(), Method.Post);
             RestResponse<DateTime> response = await RestClient.ExecuteAsync<DateTime>(request);
 
-            // As with the getters, a failed call yields DateTime.MinValue rather than null.
-            return response.IsSuccessful ? response.Data : default;
+            return response.IsSuccessful ? response.Data : null;
         }
     }
 }
