@@ -55,7 +55,7 @@ namespace ZeiterfassungSDK.Repositories
             var admin = SuperAdmin ? "sa/" : string.Empty;
             RestObject rObj = new RestObject(new RestRequest($"{Configuration.API_ROUTE}Mitarbeiter/ResetPassword/{admin}{MitarbeiterID}", Method.Post));
             // The password goes out as a bare JSON string body, not wrapped in an object.
-            rObj.RestRequest.AddJsonBody(Passwort);
+            rObj.RestRequest.AddJsonBody(Passwort, true);
             RequestHandler.SendRequest(rObj);
             while (!rObj.Processed)
             {

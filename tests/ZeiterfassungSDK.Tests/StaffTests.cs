@@ -77,9 +77,8 @@ public class StaffAdministrationTests
         await Sends("Mitarbeiter/request", "POST", "{}", One, () => repo.Create(req));
         await Sends("Mitarbeiter/request/7", "PUT", "{}", One, () => repo.Modify(7, req));
         await Sends("Mitarbeiter/ChangePassword", "POST", "{}", "1", () => repo.ChangePassword(pw));
-        await Sends("Mitarbeiter/ResetPassword/5", "POST", null, "{}", () => repo.ResetPassword(5, "geheim"));
-        await Sends("Mitarbeiter/ResetPassword/sa/5", "POST", null, "{}", () => repo.ResetPassword(5, "geheim", true));
-        Assert.Contains("geheim", StandIn.Last("api/Mitarbeiter/ResetPassword/sa/5").Body);
+        await Sends("Mitarbeiter/ResetPassword/5", "POST", "\"geheim\"", "{}", () => repo.ResetPassword(5, "geheim"));
+        await Sends("Mitarbeiter/ResetPassword/sa/5", "POST", "\"geheim\"", "{}", () => repo.ResetPassword(5, "geheim", true));
         await Sends("Mitarbeiter/ResetPasswordV2", "POST", "{}", "{}", () => repo.ResetPasswordV2(pw));
         await Sends("Mitarbeiter/import", "POST", "{}", "{}", () => repo.Import(new MitarbeiterImportRequest()));
         await Sends("Mitarbeiter/toggleServiceAdmin/7", "POST", "", "{}", async () => { await repo.ToggleServiceAdmin(7); return true; });
