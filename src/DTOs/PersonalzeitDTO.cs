@@ -5,6 +5,10 @@ namespace ZeiterfassungSDK.DTOs
 {
     public class PersonalzeitDTO
     {
+        public PersonalzeitDTO()
+        {
+        }
+
         public PersonalzeitDTO(Personalzeit personalzeit)
         {
             PersonalzeitID = personalzeit.PersonalzeitID;

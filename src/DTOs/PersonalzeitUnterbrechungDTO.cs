@@ -5,6 +5,10 @@ namespace ZeiterfassungSDK.DTOs
 {
     public class PersonalzeitUnterbrechungDTO
     {
+        public PersonalzeitUnterbrechungDTO()
+        {
+        }
+
         public PersonalzeitUnterbrechungDTO(PersonalzeitUnterbrechung unterbrechung)
         {
             PersonalzeitUnterbrechungID = unterbrechung.PersonalzeitUnterbrechungID;

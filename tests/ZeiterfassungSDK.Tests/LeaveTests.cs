@@ -119,11 +119,10 @@ public class LeaveAbsenceTests
         var fehlzeits = new[] { new Fehlzeit { FehlzeitID = 5, Datum = Day } };
         var schluessel = new FehlzeitenSchluessel { FehlzeitenSchluesselID = 2 };
 
-        StandIn.Put("api/Fehlzeit/view/verwaltung/2024-3-5", "[{}]");
-        Assert.Single(await service.GetMonatsergebnisViewVerwaltung(Day));
         StandIn.Put("api/Fehlzeit/view/verwaltung/2024-3", "[{},{}]");
+        Assert.Equal(2, (await service.GetMonatsergebnisViewVerwaltung(Day)).Count);
         Assert.Equal(2, (await FehlzeitRepository.Instance.GetMonatsergebnisViewVerwaltung(Day)).Count);
-        StandIn.Put("api/Fehlzeit/view/verwaltung/timeline/2024-3-5", new[] { new TimeLineRowDTO<TimeLineItemDTO<FehlzeitenSchluessel>, FehlzeitenSchluessel>
+        StandIn.Put("api/Fehlzeit/view/verwaltung/timeline/2024-3", new[] { new TimeLineRowDTO<TimeLineItemDTO<FehlzeitenSchluessel>, FehlzeitenSchluessel>
             { Title = "Anna", Items = new() { new() { Start = Day, Ende = Day.AddDays(2), Value = schluessel } } } });
         var row = (await service.GetMonatsergebnisViewVerwaltungSpanV2<TimeLineItemDTO<FehlzeitenSchluessel>>(Day)).Single();
         Assert.Equal(("Anna", Day.AddDays(2), 2), (row.Title, row.Items.Single().Ende, row.Items.Single().Value.FehlzeitenSchluesselID));

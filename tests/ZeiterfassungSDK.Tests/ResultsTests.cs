@@ -58,9 +58,8 @@ public class ResultsDailyTests
         await StandIn.SignInStatic();
         var day = new DateTime(2031, 3, 5, 14, 30, 0);
         var pdf = new byte[] { 0x25, 0x50, 0x44, 0x46, 1, 2 };
-        foreach (var date in new[] { "2031-3", "2031-3-5" })
-            foreach (var call in new[] { "BerechneTagesergebnis", "view/verwaltung" })
-                StandIn.Put($"api/Tagesergebnis/{call}/3/{date}", Day);
+        foreach (var call in new[] { "BerechneTagesergebnis", "view/verwaltung" })
+            StandIn.Put($"api/Tagesergebnis/{call}/3/2031-3", Day);
         StandIn.Put("api/Tagesergebnis/view/druck/3/2031-3", "[{},{}]");
         StandIn.Put("api/Tagesergebnis/view/pdf/3/2031-3-5", pdf, 200, "application/pdf");
         StandIn.Put("api/Auswertung/2031-3-1/2031-3-31", "{}");
@@ -82,7 +81,7 @@ public class ResultsDailyTests
         Check(service.GetTagesergebnisViewVerwaltung(3, day));
         Assert.Equal(pdf, await service.GetPdfByMitarbeiterAsync(3, day));
         Assert.True(await new TagesdatenService(client).Mehrarbeitfreigabe(new MehrarbeitfreigabeRequest()));
-        const string berechne = "POST /api/Tagesergebnis/BerechneTagesergebnis/3/2031-3-5", view = "GET /api/Tagesergebnis/view/verwaltung/3/2031-3-5";
+        const string berechne = "POST /api/Tagesergebnis/BerechneTagesergebnis/3/2031-3", view = "GET /api/Tagesergebnis/view/verwaltung/3/2031-3";
         Assert.Equal(new[] { berechne, berechne, view, view, "GET /api/Tagesergebnis/view/pdf/3/2031-3-5", "POST /api/Tagesdaten/mehrarbeitfreigabe {}" },
             ResultsSent.Last(6));
     }
@@ -104,10 +103,8 @@ public class ResultsMonthlyTests
     {
         await StandIn.SignInStatic();
         var report = new byte[] { 0x25, 0x50, 0x44, 0x46, 9 };
-        foreach (var route in new[] { "BerechneMonatsergebnis/3/2031-4", "BerechneMonatsergebnis/2031-4", "BerechneMonatsergebnis/2031-4-30" })
-            StandIn.Put("api/Monatsergebnis/" + route, "true");
-        foreach (var date in new[] { "2031-4", "2031-4-30" })
-            StandIn.Put("api/Monatsergebnis/view/verwaltung/" + date, "[{},{}]");
+        foreach (var route in new[] { "BerechneMonatsergebnis/3/2031-4", "BerechneMonatsergebnis/2031-4", "view/verwaltung/2031-4" })
+            StandIn.Put("api/Monatsergebnis/" + route, route.StartsWith("view") ? "[{},{}]" : "true");
         StandIn.Put("api/Monatsergebnis/view/verwaltung/3/2031-4-30", "{}");
         StandIn.Put("api/Monatsergebnis/KontoInformationen", "{\"ApiMitarbeiterKontoID\":5}");
         StandIn.Put("api/Monatsergebnis/view/report/2031-4-30", report, 200, "application/pdf");
@@ -149,8 +146,8 @@ public class ResultsMonthlyTests
         Assert.NotNull(await service.GetMonatsergebnisViewVerwaltung(null, Month));
         Assert.True(await service.PostBerechneMonatsergebnis(Month));
         Assert.Equal(report, await service.GetMonatsergebnisViewVerwaltungPDF(Month));
-        Assert.Equal(new[] { "GET /api/Monatsergebnis/KontoInformationen", "GET /api/Monatsergebnis/view/verwaltung/2031-4-30",
-            "GET /api/Monatsergebnis/view/verwaltung/3/2031-4-30", "POST /api/Monatsergebnis/BerechneMonatsergebnis/2031-4-30",
+        Assert.Equal(new[] { "GET /api/Monatsergebnis/KontoInformationen", "GET /api/Monatsergebnis/view/verwaltung/2031-4",
+            "GET /api/Monatsergebnis/view/verwaltung/3/2031-4-30", "POST /api/Monatsergebnis/BerechneMonatsergebnis/2031-4",
             "GET /api/Monatsergebnis/view/report/2031-4-30" }, ResultsSent.Last(5));
 
         var abschluss = new MonatsabschlussService(client);

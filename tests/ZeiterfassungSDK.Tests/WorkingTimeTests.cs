@@ -192,15 +192,18 @@ public class WorkingTimeOverviewTests
         var sent = StandIn.Last("api/Personalzeit/noreset/5");
         Assert.Equal(("PUT", false), (sent.Method, sent.Headers.ContainsKey("funktion")));
 
-        StandIn.Put("api/Personalzeit/overview/2025-3-5", new
+        // A whole serialised DayOverviewDTO, so the answer also holds the mapped lists.
+        StandIn.Put("api/Personalzeit/overview/2025-3-5", new DayOverviewDTO
         {
             Date = Day, Ist = 4, Soll = 480, Pause = 15,
-            Personalzeits = new[] { new Personalzeit { Start = Day.AddHours(8), Ende = Day.AddHours(12) } },
-            PersonalzeitUnterbrechungs = new[] { new PersonalzeitUnterbrechung { Dauer = 90 } }
+            Personalzeits = new() { new Personalzeit { PersonalzeitID = 6, Start = Day.AddHours(8), Ende = Day.AddHours(12) } },
+            PersonalzeitUnterbrechungs = new() { new PersonalzeitUnterbrechung { PersonalzeitUnterbrechungID = 4, Dauer = 90 } }
         });
         var d = await service.GetPersonalzeitOverview(Day);
         Assert.Equal(("8:00", "12:00", Day.AddHours(12), 50m, "105 m", false, true, false),
             (d.TotalStart, d.TotalEnde, d.TotalEndTime, d.Percentage, d.TotalPausen, d.IsNonWorkDay, d.DisplayTime, d.DisplayMultipleIncidences));
+        Assert.Equal((4m, 6, Day.AddHours(8), 4, 90), (d.Ist, d.MappedPersonalzeits.Single().PersonalzeitID, d.MappedPersonalzeits.Single().Start,
+            d.MappedUnterbrechungs.Single().PersonalzeitUnterbrechungID, d.MappedUnterbrechungs.Single().Dauer));
     }
 
     [Fact]
@@ -261,7 +264,7 @@ public class WorkingTimeStaticStackTests
             ("api/Personalzeit/byGewertetDatum/7/2025-3-5", "[]", async () => await repo.GetAllForMitarbeiterByGewertetDatum(7, Day)),
             ("api/PersonalzeitVerlaufEintrag/dto/5", "{}", async () => await history.GetDTOByPersonalzeit(5)),
             ("api/PersonalzeitVerlaufEintrag/GetDTOByMonth/2025-3", "[]", async () => await history.GetDTOByMonth(Day)),
-            ("api/PersonalzeitVerlaufEintrag/GetDTOByMonth/2025-3-5", "[]", async () => await new PersonalzeitVerlaufEintragService(client).GetDTOByMonth(Day)),
+            ("api/PersonalzeitVerlaufEintrag/GetDTOByMonth/2025-3", "[]", async () => await new PersonalzeitVerlaufEintragService(client).GetDTOByMonth(Day)),
             ("api/Start/2025-3-5", "{}", async () => await StartRepository.Instance.GetDto(Day)),
             ("api/Schnellerfassung/2025-3-5", "{}", async () => await SchnellerfassungRepository.Instance.GetDto(Day)));
 

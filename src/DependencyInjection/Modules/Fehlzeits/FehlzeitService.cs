@@ -28,7 +28,7 @@ namespace ZeiterfassungSDK.DependencyInjection.Modules.Fehlzeits
 		{
 			// Only the date string format decides which month the server reads; the same format is
 			// used by the timeline view below.
-			var request = new RestRequest($"Fehlzeit/view/verwaltung/{date.ToZeiterfassungString()}", Method.Get);
+			var request = new RestRequest($"Fehlzeit/view/verwaltung/{date.ToZeiterfassungString(false)}", Method.Get);
 
 			var response = await RestClient.ExecuteAsync<List<MitarbeiterFehlzeitenDTO>>(request);
 
@@ -45,7 +45,7 @@ namespace ZeiterfassungSDK.DependencyInjection.Modules.Fehlzeits
 		/// <returns>Tabelle mit Fehlzeiten</returns>
 		public async Task<List<TimeLineRowDTO<T, FehlzeitenSchluessel>>> GetMonatsergebnisViewVerwaltungSpanV2<T>(DateTime date) where T : TimeLineItemDTO<FehlzeitenSchluessel>
 		{
-			var request = new RestRequest($"Fehlzeit/view/verwaltung/timeline/{date.ToZeiterfassungString()}", Method.Get);
+			var request = new RestRequest($"Fehlzeit/view/verwaltung/timeline/{date.ToZeiterfassungString(false)}", Method.Get);
 
 			var response = await RestClient.ExecuteAsync<List<TimeLineRowDTO<T, FehlzeitenSchluessel>>>(request);
 

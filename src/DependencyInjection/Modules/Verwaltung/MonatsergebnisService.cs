@@ -36,7 +36,7 @@ namespace ZeiterfassungSDK.DependencyInjection.Modules.Verwaltung
         {
             // The date goes into the path through ToZeiterfassungString, so the server's date
             // format is defined only in that one extension.
-            var req = new RestRequest("Monatsergebnis/view/verwaltung/" + date.ToZeiterfassungString());
+            var req = new RestRequest("Monatsergebnis/view/verwaltung/" + date.ToZeiterfassungString(false));
 
             var result = await RestClient.ExecuteAsync<List<VerwaltungMonatsergebnisDTO>>(req);
 
@@ -68,7 +68,7 @@ namespace ZeiterfassungSDK.DependencyInjection.Modules.Verwaltung
         public async Task<bool> PostBerechneMonatsergebnis(DateTime date)
         {
             RestRequest req;
-            req = new RestRequest("Monatsergebnis/BerechneMonatsergebnis/" + date.ToZeiterfassungString(), Method.Post);
+            req = new RestRequest("Monatsergebnis/BerechneMonatsergebnis/" + date.ToZeiterfassungString(false), Method.Post);
 
             // Only the HTTP success is returned; the bool in the response body is ignored.
             var res = await RestClient.ExecuteAsync<bool>(req);

@@ -26,7 +26,7 @@ namespace ZeiterfassungSDK.DependencyInjection.Modules.Verwaltung
         {
             // This is a POST: it makes the server recalculate the day and returns the new view, so
             // calling it again recomputes the day each time.
-            var req = new RestRequest($"Tagesergebnis/BerechneTagesergebnis/{MitarbeiterID}/{date.ToZeiterfassungString()}", Method.Post);
+            var req = new RestRequest($"Tagesergebnis/BerechneTagesergebnis/{MitarbeiterID}/{date.ToZeiterfassungString(false)}", Method.Post);
 
             var result = await RestClient.ExecuteAsync<List<VerwaltungTagesergebnisDTO>>(req);
 
@@ -35,7 +35,7 @@ namespace ZeiterfassungSDK.DependencyInjection.Modules.Verwaltung
 
         public List<VerwaltungTagesergebnisDTO> BerechneTagesergebnis(int MitarbeiterID, DateTime date)
         {
-            var req = new RestRequest($"Tagesergebnis/BerechneTagesergebnis/{MitarbeiterID}/{date.ToZeiterfassungString()}", Method.Post);
+            var req = new RestRequest($"Tagesergebnis/BerechneTagesergebnis/{MitarbeiterID}/{date.ToZeiterfassungString(false)}", Method.Post);
 
             var result = RestClient.Execute<List<VerwaltungTagesergebnisDTO>>(req);
 
@@ -44,7 +44,7 @@ namespace ZeiterfassungSDK.DependencyInjection.Modules.Verwaltung
 
         public async Task<List<VerwaltungTagesergebnisDTO>> GetTagesergebnisViewVerwaltungAsync(int MitarbeiterID, DateTime date)
         {
-            var req = new RestRequest($"Tagesergebnis/view/verwaltung/{MitarbeiterID}/{date.ToZeiterfassungString()}");
+            var req = new RestRequest($"Tagesergebnis/view/verwaltung/{MitarbeiterID}/{date.ToZeiterfassungString(false)}");
 
             var result = await RestClient.ExecuteAsync<List<VerwaltungTagesergebnisDTO>>(req);
 
@@ -56,7 +56,7 @@ namespace ZeiterfassungSDK.DependencyInjection.Modules.Verwaltung
         /// </summary>
         public List<VerwaltungTagesergebnisDTO> GetTagesergebnisViewVerwaltung(int MitarbeiterID, DateTime date)
         {
-            var req = new RestRequest($"Tagesergebnis/view/verwaltung/{MitarbeiterID}/{date.ToZeiterfassungString()}");
+            var req = new RestRequest($"Tagesergebnis/view/verwaltung/{MitarbeiterID}/{date.ToZeiterfassungString(false)}");
 
             var result = RestClient.Execute<List<VerwaltungTagesergebnisDTO>>(req);
 
