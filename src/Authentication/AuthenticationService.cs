@@ -28,7 +28,8 @@ namespace ZeiterfassungSDK.Authentication
         /// </summary>
         public async Task<AuthenticateResponse> Authenticate(AuthenticateRequest request)
         {
-            var response = await CreateClient().ExecuteAsync<AuthenticateResponse>(new RestRequest("authenticate", Method.Post).AddJsonBody(request));
+            using var client = CreateClient();
+            var response = await client.ExecuteAsync<AuthenticateResponse>(new RestRequest("authenticate", Method.Post).AddJsonBody(request));
             if (!response.IsSuccessful || response.Data == null)
                 return null;
             AuthenticationHelper.JWTToken = response.Data;
@@ -42,7 +43,8 @@ namespace ZeiterfassungSDK.Authentication
                 return UpdateTokenStatus.Other;
 
             var request = new RestRequest("refresh-token", Method.Post).AddJsonBody(new { RefreshToken = refreshToken });
-            var response = await CreateClient().ExecuteAsync<AuthenticateResponse>(request);
+            using var client = CreateClient();
+            var response = await client.ExecuteAsync<AuthenticateResponse>(request);
             if (response.StatusCode == 0)
                 return UpdateTokenStatus.Timeout;
             if (!response.IsSuccessful || response.Data == null)

@@ -164,10 +164,9 @@ namespace ZeiterfassungSDK.DTOs
         }
 
         /// <summary>
-        /// Reads TagesergebnisKontos directly with no null check, unlike the other list sums in
-        /// this class.
+        /// Zero when there is no account list.
         /// </summary>
-        public int SumTagesergebnisKontos => this.TagesergebnisKontos.Sum(x => x.Zeit);
+        public int SumTagesergebnisKontos => this.TagesergebnisKontos?.Sum(x => x.Zeit) ?? 0;
         public IndustrieTimespan SumTagesergebnisKontosIndustrie { get { return new IndustrieTimespan(this.SumTagesergebnisKontos); } set { } }
         public Zeitspanne SumTagesergebnisKontosZeitspanne { get { return new Zeitspanne(this.SumTagesergebnisKontos); } set { } }
     }

@@ -118,7 +118,11 @@ namespace ZeiterfassungSDK.Handler
                         {
                             obj.TriedTokenRefresh = true;
                             if (!await UpdateToken(obj.RestRequest.Resource))
+                            {
+                                obj.Processed = true;
+                                Objects.RemoveAll(x => x.Processed);
                                 continue;
+                            }
                         }
 
                         // Old Authorization headers are removed first, so a retry carries only the
@@ -207,7 +211,8 @@ namespace ZeiterfassungSDK.Handler
             obj.HttpStatusCode = resp.StatusCode;
             //Prüfen auf den Statuscode
             //Der Request ist tatsächlich fehlgeschlagen
-            if (new ResponseStatus[] { ResponseStatus.TimedOut }.Contains(resp.ResponseStatus))
+            // Status 0 means no answer came at all, for example from an unreachable host.
+            if (new ResponseStatus[] { ResponseStatus.TimedOut }.Contains(resp.ResponseStatus) || resp.StatusCode == 0)
             {
                 foreach (var item in Objects)
                     item.Processed = true;
@@ -249,9 +254,10 @@ namespace ZeiterfassungSDK.Handler
                             return;
                         }
                         obj.TriedTokenRefresh = true;
-                        // The item stays unprocessed, so the queue loop resends it with the new
-                        // token while attempts remain.
-                        await UpdateToken(obj.RestRequest.Resource);
+                        // After a refresh the item stays unprocessed, so the queue loop resends it
+                        // with the new token while attempts remain; a failed refresh ends it.
+                        if (!await UpdateToken(obj.RestRequest.Resource))
+                            obj.Processed = true;
                         break;
                     //Alle anderen Fehler
                     default:
@@ -268,9 +274,11 @@ namespace ZeiterfassungSDK.Handler
         /// </summary>
         private static async void RequestHandler_RequestAdded()
         {
-            // Only one queue loop runs at a time. The client is rebuilt for each new loop.
+            // Only one queue loop runs at a time. The client is rebuilt for each new loop, and the
+            // previous one, no longer in use, is disposed.
             if (HandleQueueTask == null || HandleQueueTask.IsCompleted)
             {
+                Client?.Dispose();
                 Client = new RestClient(Configuration.API_ENDPOINT, configureSerialization: x => x.UseNewtonsoftJson());
                 HandleQueueTask = HandleQueue();
                 await HandleQueueTask;

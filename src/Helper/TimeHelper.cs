@@ -19,8 +19,8 @@ namespace ZeiterfassungSDK.Helper
             if (string.IsNullOrEmpty(value))
                 return 0;
 
-            // The pattern is not anchored, so any string that contains a digit passes this check.
-            Regex zeiteneingabeRegex = new Regex(@"[0-9]{1,}([,][0-9]{1,2})?");
+            // The whole input must match, with at most two fraction digits.
+            Regex zeiteneingabeRegex = new Regex(@"^[0-9]{1,}([,][0-9]{1,2})?$");
             bool IsNegative = value[0].Equals('-');
 
             if (IsNegative == true)
@@ -49,8 +49,6 @@ namespace ZeiterfassungSDK.Helper
                 }
                 else
                 {
-                    // Convert.ToInt32 throws on anything that is not a plain integer, for example
-                    // "1a".
                     int ReturnValue = Convert.ToInt32(value) * 60;
                     return IsNegative ? ReturnValue * -1 : ReturnValue;
                 }
@@ -67,9 +65,9 @@ namespace ZeiterfassungSDK.Helper
         /// </summary>
         public static int? TimeSpanStringToMinutes(string value)
         {
-            Regex zeiteneingabeRegex = new Regex(@"[0-9]{1,}[:][0-5][0-9]");
+            Regex zeiteneingabeRegex = new Regex(@"^-?[0-9]{1,}[:][0-5][0-9]$");
 
-            // The pattern is unanchored and the minute part must be 00 to 59, so "1:75" returns
+            // The whole input must match and the minute part must be 00 to 59, so "1:75" returns
             // null.
             if (zeiteneingabeRegex.IsMatch(value))
             {
@@ -82,8 +80,6 @@ namespace ZeiterfassungSDK.Helper
 
                 var valueParts = value.Split(':');
 
-                // Any extra text around the match makes Convert.ToInt32 throw instead of returning
-                // null.
                 int hh = Convert.ToInt32(valueParts[0]);
                 int mm = Convert.ToInt32(valueParts[1]);
 

@@ -36,9 +36,7 @@ namespace ZeiterfassungSDK.Repositories
 
         public async Task<List<FavView>> PostFavView(List<FavView> muserObjekt)
         {
-            // Unlike the other routes here, this path is hard-coded rather than built from
-            // Configuration.API_ROUTE.
-            RestObject rObj = new RestObject(new RestRequest("api/Favorit/FavoritView", Method.Post));
+            RestObject rObj = new RestObject(new RestRequest(Configuration.API_ROUTE + "Favorit/FavoritView", Method.Post));
             rObj.RestRequest.AddJsonBody<List<FavView>>(muserObjekt);
             RequestHandler.SendRequest(rObj);
             while (!rObj.Processed)
@@ -51,8 +49,7 @@ namespace ZeiterfassungSDK.Repositories
 
         public async Task<List<Favorit>> GetFavoritsAsync()
         {
-            // The leading slash makes this route independent of Configuration.API_ROUTE.
-            RestObject rObj = new RestObject(new RestRequest("/api/Favorit/UserView"));
+            RestObject rObj = new RestObject(new RestRequest(Configuration.API_ROUTE + "Favorit/UserView"));
             RequestHandler.SendRequest(rObj);
             while (!rObj.Processed)
             {

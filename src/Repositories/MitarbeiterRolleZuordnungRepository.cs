@@ -18,9 +18,7 @@ namespace ZeiterfassungSDK.Repositories
     {
         public async Task<List<MitarbeiterRolleZuordnung>> GetAllByMitarbeiter(int MitarbeiterID)
         {
-            // This route is hard-coded with "/api/" instead of Configuration.API_ROUTE, so
-            // changing the configured route prefix does not affect it.
-            RestObject rObj = new RestObject(new RestRequest($"/api/MitarbeiterRolleZuordnung/ByMitarbeiter/{MitarbeiterID}", Method.Get));
+            RestObject rObj = new RestObject(new RestRequest($"{Configuration.API_ROUTE}MitarbeiterRolleZuordnung/ByMitarbeiter/{MitarbeiterID}", Method.Get));
             RequestHandler.SendRequest(rObj);
             while (!rObj.Processed)
             {

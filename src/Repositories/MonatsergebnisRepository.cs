@@ -71,11 +71,12 @@ namespace ZeiterfassungSDK.Repositories
             
         }
         /// <summary>
-        /// Synchronous wrapper that blocks the caller until the async call finishes.
+        /// Synchronous wrapper that blocks the caller until the async call finishes. The call runs on
+        /// the thread pool, so a blocked UI thread is not needed to finish it.
         /// </summary>
         public List<VerwaltungMonatsergebnisDTO> GetMonatsergebnisViewVerwaltungReport(DateTime date)
         {
-            Task<List<VerwaltungMonatsergebnisDTO>> _task = GetMonatsergebnisViewVerwaltung(date);
+            Task<List<VerwaltungMonatsergebnisDTO>> _task = Task.Run(() => GetMonatsergebnisViewVerwaltung(date));
             // Wait() wraps any exception thrown by the task in an AggregateException.
             _task.Wait();
             return _task.Result;

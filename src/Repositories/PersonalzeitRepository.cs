@@ -56,9 +56,8 @@ namespace ZeiterfassungSDK.Repositories
 
         public async Task<List<MobilePersonalzeitOverviewDTO>> GetKWOverviewAsync(int kw, int year)
         {
-            // The route is a literal, not Configuration.API_ROUTE, so it does not follow a changed
-            // route base. kw and year go as request parameters.
-            RestObject rObj = new RestObject(new RestRequest("/api/Personalzeit/view/mobile/Overview/", Method.Get), false);
+            // kw and year go as request parameters.
+            RestObject rObj = new RestObject(new RestRequest(Configuration.API_ROUTE + "Personalzeit/view/mobile/Overview/", Method.Get), false);
             rObj.RestRequest.AddParameter("kw", kw);
             rObj.RestRequest.AddParameter("year", year);
             
@@ -76,7 +75,7 @@ namespace ZeiterfassungSDK.Repositories
         public async Task<List<MinimalPersonalzeitDTO>> GetPersonalzeitsAsync(int tage)
         {
             // tage is placed in the route as given. Zero or negative values are not checked here.
-            RestObject rObj = new RestObject(new RestRequest(string.Format("/api/Personalzeit/view/minimal/tage/{0}", tage), Method.Get), false);
+            RestObject rObj = new RestObject(new RestRequest(string.Format(Configuration.API_ROUTE + "Personalzeit/view/minimal/tage/{0}", tage), Method.Get), false);
             RequestHandler.SendRequest(rObj);
 
             while (!rObj.Processed)
@@ -90,9 +89,9 @@ namespace ZeiterfassungSDK.Repositories
 
         public async Task<List<VerwaltungPersonalzeitDTO>> GetViewModel(string filter, string value)
         {
-            // This is the only call here that passes true to RestObject. filter and value go into
-            // the path unencoded.
-            RestObject rObj = new RestObject(new RestRequest("/api/Personalzeit/view/verwaltung/" + filter + "/" + value, Method.Get), true);
+            // This is the only call here that passes true to RestObject. filter and value are
+            // escaped as path segments.
+            RestObject rObj = new RestObject(new RestRequest(Configuration.API_ROUTE + "Personalzeit/view/verwaltung/" + Uri.EscapeDataString(filter) + "/" + Uri.EscapeDataString(value), Method.Get), true);
             RequestHandler.SendRequest(rObj);
 
             while (!rObj.Processed)
@@ -108,7 +107,7 @@ namespace ZeiterfassungSDK.Repositories
         {
             // "UserOffen" returns entities, while GetOffenDTO calls the "offen" route and returns
             // a single summary object.
-            RestObject rObj = new RestObject(new RestRequest("/api/Personalzeit/UserOffen", Method.Get), false);
+            RestObject rObj = new RestObject(new RestRequest(Configuration.API_ROUTE + "Personalzeit/UserOffen", Method.Get), false);
             RequestHandler.SendRequest(rObj);
 
             while (!rObj.Processed)
@@ -122,7 +121,7 @@ namespace ZeiterfassungSDK.Repositories
 
         public async Task<PersonalzeitOffenDTO> GetOffenDTO()
         {
-            RestObject rObj = new RestObject(new RestRequest("/api/Personalzeit/offen", Method.Get), false);
+            RestObject rObj = new RestObject(new RestRequest(Configuration.API_ROUTE + "Personalzeit/offen", Method.Get), false);
             RequestHandler.SendRequest(rObj);
 
             while (!rObj.Processed)

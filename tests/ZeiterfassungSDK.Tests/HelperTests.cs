@@ -59,6 +59,10 @@ public class TimeEntryTests
         Assert.Equal(180, TimeHelper.IndustrieTimespanStringToMinutes("3"));
         Assert.Equal(0, TimeHelper.IndustrieTimespanStringToMinutes(""));
         Assert.Null(TimeHelper.IndustrieTimespanStringToMinutes("abc"));
+        // only a whole input in the format is read: no extra text, at most two fraction digits
+        Assert.Null(TimeHelper.IndustrieTimespanStringToMinutes("1a"));
+        Assert.Null(TimeHelper.IndustrieTimespanStringToMinutes("1,567"));
+        Assert.Null(TimeHelper.TimeSpanStringToMinutes("1:30 Uhr"));
 
         Assert.Equal(90, TimeHelper.TimeSpanStringToMinutes("1:30"));
         Assert.Equal(-90, TimeHelper.TimeSpanStringToMinutes("-1:30"));
@@ -78,6 +82,9 @@ public class TimeEntryTests
         Assert.Equal(-135, TimeHelper.TimeSpanStringToMinutes(day.GleitzeitZeitspanne.ToString()));
         Assert.Equal("", day.UnterbrechungenIndustrie.ToString());
         Assert.Equal("", day.UnterbrechungenZeitspanne.ToString());
+        // a day without an account list sums to zero, also when it is serialised
+        Assert.Equal(("0,00", "0:00"), (day.SumTagesergebnisKontosIndustrie.ToString(), day.SumTagesergebnisKontosZeitspanne.ToString()));
+        Assert.Contains("\"SumTagesergebnisKontos\":0", Newtonsoft.Json.JsonConvert.SerializeObject(day));
 
         var konto = new VerwaltungTagesergebnisKontoDTO { Zeit = 47 };
         Assert.Equal(47, TimeHelper.IndustrieTimespanStringToMinutes(konto.ZeitIndustrie.ToString()));

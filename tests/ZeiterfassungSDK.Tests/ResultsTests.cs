@@ -91,6 +91,12 @@ public class ResultsMonthlyTests
 {
     private static readonly DateTime Month = new(2031, 4, 30);
 
+    /// <summary>A UI thread's context while that thread is blocked: what is posted to it never runs.</summary>
+    private sealed class BlockedUiContext : SynchronizationContext
+    {
+        public override void Post(SendOrPostCallback d, object state) { }
+    }
+
     private static void FixClosing(int status)
     {
         StandIn.Put("api/Monatsabschluss/abgeschlossen/2031-4-30", "true", status);
@@ -121,7 +127,12 @@ public class ResultsMonthlyTests
             Assert.True(await repo.PostBerechneMonatsergebnis(3, Month));
             Assert.True(await repo.PostBerechneMonatsergebnis(Month));
             Assert.Equal(2, (await repo.GetMonatsergebnisViewVerwaltung(Month)).Count);
-            Assert.Equal(2, repo.GetMonatsergebnisViewVerwaltungReport(Month).Count);
+            // called on a UI thread, whose context runs nothing while the call blocks it
+            List<VerwaltungMonatsergebnisDTO> viewReport = null;
+            var ui = new Thread(() => { SynchronizationContext.SetSynchronizationContext(new BlockedUiContext()); viewReport = repo.GetMonatsergebnisViewVerwaltungReport(Month); }) { IsBackground = true };
+            ui.Start();
+            Assert.True(ui.Join(TimeSpan.FromSeconds(10)));
+            Assert.Equal(2, viewReport.Count);
             var closing = MonatsabschlussRepository.Instance;
             Assert.True(await closing.IsMonatAbgeschlossen(Month));
             Assert.Equal(new DateTime(2031, 3, 31), await closing.GetMonatsabschlussDatum());
