@@ -27,7 +27,7 @@ namespace ZeiterfassungSDK.DependencyInjection
         /// </summary>
         public async Task<bool> LoginAsync(AuthenticateRequest request)
         {
-            var client = new RestClient(_baseUriConfiguration.AuthUri, configureSerialization: x => x.UseNewtonsoftJson());
+            using var client = new RestClient(_baseUriConfiguration.AuthUri, configureSerialization: x => x.UseNewtonsoftJson());
             var response = await client.ExecuteAsync<AuthenticateResponse>(new RestRequest("authenticate", Method.Post).AddJsonBody(request));
             Session = response.IsSuccessful ? response.Data : null;
             return IsAuthenticated;

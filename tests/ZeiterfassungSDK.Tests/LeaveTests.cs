@@ -99,6 +99,11 @@ public class LeaveRequestTests
             var sent = Sent<UrlaubsantragConfirmRequest>("api/Urlaubsantrag/selection");
             Assert.Equal((decline, false, 9), (sent.Decline, sent.LimitToSelection, sent.Fehlzeits.Single().FehlzeitID));
         }
+        // a request that cannot be loaded is neither accepted nor declined
+        int selections = StandIn.Requests().Count(x => x.Route == "/api/Urlaubsantrag/selection");
+        Assert.False(await service.Accept(5));
+        Assert.False(await service.Decline(5));
+        Assert.Equal(selections, StandIn.Requests().Count(x => x.Route == "/api/Urlaubsantrag/selection"));
 
         StandIn.Put("api/FehlzeitenSchluessel/beantragbar", new[] { new FehlzeitenSchluessel { FehlzeitenSchluesselID = 2, Beschreibung = "Urlaub" } });
         Assert.Equal("Urlaub", (await new FehlzeitenSchluesselService(client).GetBeantragbar()).Single().Beschreibung);

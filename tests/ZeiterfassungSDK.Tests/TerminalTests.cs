@@ -202,6 +202,15 @@ public class TerminalOfflineCacheTests
             Assert.Equal((true, 0), (events.Single().IsOnline, events.Single().OpenBookingCount));
             // the stopped service did not tick
             Assert.Equal(0, offlineEvents);
+
+            // a resend the server refuses gets the refusal saved as its answer, and the timer goes on
+            StandIn.Put(Buchen, "nein", 403, "text/plain");
+            var refused = new TerminalBuchenV2DTO { Online = false };
+            cache.AddToCache(refused);
+            for (var i = 0; i < 100 && cache.Responses.Count == 1; i++)
+                await Task.Delay(250);
+            Assert.Equal((refused, "Resource not Accessable"), cache.Responses.Last());
+            Assert.Equal(0, cache.GetQueue());
         }
         finally
         {

@@ -151,9 +151,19 @@ public class WorkingTimeLogicTests
         Assert.Equal(new[] { 1.5, 0, 0, 4 }, days.Select(x => x.ArbeitszeitDaily.TotalHours));
         Assert.Equal(new[] { 0, 1, 0, 0 }, days.Select(x => x.DailyFehlzeits.Count));
         Assert.Equal(TimeSpan.FromHours(4), logic.DailyTotalPZEDauer);
-        int week = new CultureInfo("de-DE").Calendar.GetWeekOfYear(today, CalendarWeekRule.FirstFourDayWeek, DayOfWeek.Monday);
-        Assert.Equal((today.Year + 10000) * 100 + week, days[3].GroupKey);
+        Assert.Equal((ISOWeek.GetYear(today) + 10000) * 100 + ISOWeek.GetWeekOfYear(today), days[3].GroupKey);
         Assert.Equal(days.GroupBy(x => x.GroupKey).ToDictionary(g => g.Key, g => TimeSpan.FromHours(g.Sum(x => x.ArbeitszeitDaily.TotalHours))), cache.WeeklyPZEsum);
+
+        // the days around New Year are one week, week 1 of 2025, also when the absences fail;
+        // no bookings give no days
+        StandIn.Put("api/Personalzeit/ByMitarbeiter", new[] { Booked(new DateTime(2024, 12, 30), 8, 9), Booked(new DateTime(2025, 1, 2), 8, 10) });
+        StandIn.Put($"api/Fehlzeit/{DateTime.Now.AddDays(-70).ToZeiterfassungString()}/{now}", "", 500);
+        days = await logic.GetKWGroupablePersonalzeitDays();
+        Assert.Equal(new[] { 1202501, 1202501, 1202501, 1202501 }, days.Select(x => x.GroupKey));
+        Assert.All(days, x => Assert.Empty(x.DailyFehlzeits));
+        Assert.Equal(TimeSpan.FromHours(3), cache.WeeklyPZEsum.Single().Value);
+        StandIn.Put("api/Personalzeit/ByMitarbeiter", "[]");
+        Assert.Empty(await logic.GetKWGroupablePersonalzeitDays());
     }
 }
 
@@ -180,6 +190,7 @@ public class WorkingTimeOverviewTests
         Assert.Equal(2, Fetched(2024));
 
         await Views(
+            ($"api/Personalzeit/overview/1/{DateTime.Now.Year}", "{}", async () => await service.GetPersonalzeitOverview(1)),
             ("api/Personalzeit/overview/mitarbeiter/7/2025-3-5", "{}", async () => await service.GetPersonalzeitOverviewByMitarbeiter(Day, 7)),
             ("api/Personalzeit/timeline/2025-03-05", "[]", async () => await service.GetTimelineEntry(Day)),
             ("api/Personalzeit/view/mobile/Overview?kw=10&year=2025", "[]", async () => await service.GetKWOverview(10, 2025)),

@@ -215,7 +215,7 @@ public class PersonalzeitLogic
         days = days.Distinct().OrderBy(x => x).ToList();
 
         //generate a range of days
-        for (DateTime date = days.FirstOrDefault(); date <= days.LastOrDefault(); date = date.AddDays(1))
+        for (DateTime date = days.FirstOrDefault(); days.Count > 0 && date <= days.LastOrDefault(); date = date.AddDays(1))
         {
             allDays.Add(date);
         }
@@ -224,10 +224,11 @@ public class PersonalzeitLogic
         foreach (DateTime day in allDays)
         {
             List<Fehlzeit> day1fehlzeiten =
-                fzlist.Where(x => x.Datum.Date == day.Date).ToList();
+                fzlist?.Where(x => x.Datum.Date == day.Date).ToList();
 
-            // Week numbering follows the de-DE culture set on myCI, not the current culture.
-            int calendarweek = cal.GetWeekOfYear(day, weekrule, firstdayofweek);
+            // ISO 8601 weeks, as de-DE counts them; the key takes the week's own year, so the days
+            // around New Year stay in one week.
+            int calendarweek = ISOWeek.GetWeekOfYear(day);
 
             if (!days.Contains(day.Date))
             {
@@ -236,7 +237,7 @@ public class PersonalzeitLogic
                     Date = day.Date,
                     DailyPersonalzeits = new List<Personalzeit>(),
                     DailyFehlzeits = day1fehlzeiten ?? new List<Fehlzeit>(),
-                    GroupKey = ((day.Year + 10000) * 100) +
+                    GroupKey = ((ISOWeek.GetYear(day) + 10000) * 100) +
                                calendarweek,
                     ArbeitszeitDaily = default,
                     FirstDailyStartGewertet = default,
@@ -261,9 +262,9 @@ public class PersonalzeitLogic
                             : TimeSpan.Zero).TotalMinutes));
                 if (day.Date == DateTime.Now.Date)
                     _dailytotalZeit = dailyHours;
-                int calwk = (((collection[0].GewertetDatum is null
-                    ? collection[0].Start.Year
-                    : collection[0].GewertetDatum!.Value.Year) + 10000) * 100) + calendarweek;
+                int calwk = ((ISOWeek.GetYear(collection[0].GewertetDatum is null
+                    ? collection[0].Start
+                    : collection[0].GewertetDatum!.Value) + 10000) * 100) + calendarweek;
 
                 try
                 {

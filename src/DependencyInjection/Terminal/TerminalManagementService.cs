@@ -45,7 +45,7 @@ namespace ZeiterfassungSDK.DependencyInjection.Terminal
         {
             // A separate client against the auth base URI, because registration needs a fresh
             // token rather than the token held by the shared client.
-            var authClient = new RestClient(Configuration.AuthURI);
+            using var authClient = new RestClient(Configuration.AuthURI);
             var request = new RestRequest("authenticate", Method.Post);
             request.AddJsonBody(auth);
 
@@ -64,7 +64,7 @@ namespace ZeiterfassungSDK.DependencyInjection.Terminal
         private async Task<DTOs.TerminalRegistrationDTO> RegisterTerminalV2(AuthenticateResponse auth)
         {
 
-            var client = new RestClient(Configuration.ApiURI);
+            using var client = new RestClient(Configuration.ApiURI);
 
             var request = new RestRequest("Terminal/v2/register", Method.Post);
 

@@ -53,8 +53,8 @@ namespace ZeiterfassungSDK.DependencyInjection.Modules.Terminal
         public TerminalService(AuthenticatedRestClient client, ICacheProcessingService cacheProcessing) : base(client)
         {
             _CacheProcessingService = cacheProcessing;
-            // The cache timer runs as soon as the service is built. Each further call to
-            // StartOfflineVerabeitung adds another Elapsed handler.
+            // The cache timer runs as soon as the service is built. A further call to
+            // StartOfflineVerabeitung keeps the one Elapsed handler.
             StartOfflineVerabeitung();
         }
 
@@ -211,8 +211,16 @@ namespace ZeiterfassungSDK.DependencyInjection.Modules.Terminal
             if (item != null)
             {
                 // Resending goes through the normal async post, so the cache's Online flag decides
-                // whether the reply is saved.
-                await PostTerminalBuchungV2Async(item);
+                // whether the reply is saved. A refusal is saved as the answer, so the next cached
+                // booking follows and the timer goes on.
+                try
+                {
+                    await PostTerminalBuchungV2Async(item);
+                }
+                catch (Exception ex)
+                {
+                    await _CacheProcessingService.SaveResponseAsync(item, ex.Message);
+                }
             }
             _timer.Start();
         }
@@ -222,6 +230,7 @@ namespace ZeiterfassungSDK.DependencyInjection.Modules.Terminal
         /// </summary>
         public void StartOfflineVerabeitung()
         {
+            _timer.Elapsed -= _timer_Elapsed;
             _timer.Elapsed += _timer_Elapsed;
             _timer.Start();
         }
@@ -231,8 +240,6 @@ namespace ZeiterfassungSDK.DependencyInjection.Modules.Terminal
         /// </summary>
         public void StopOfflineVerabeitung()
         {
-            // The handler is detached here, so a later StartOfflineVerabeitung attaches exactly
-            // one again.
             _timer.Elapsed -= _timer_Elapsed;
             _timer.Stop();
         }

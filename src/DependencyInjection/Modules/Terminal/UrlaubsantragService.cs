@@ -174,9 +174,10 @@ namespace ZeiterfassungSDK.DependencyInjection.Modules.Terminal
         /// <returns>Result running method</returns>
         public async Task<bool> Accept(int urlaubsantragID)
         {
-            // The request must be loadable. A failed lookup returns null, and reading Fehlzeits
-            // from it would throw.
+            // The request must be loadable; a failed lookup gives false.
             var urlaubsantrag = await GetUrlaubsantragAsync(urlaubsantragID);
+            if (urlaubsantrag == null)
+                return false;
             UrlaubsantragConfirmRequest req = new UrlaubsantragConfirmRequest
             {
                 Fehlzeits = urlaubsantrag.Fehlzeits,
@@ -193,6 +194,8 @@ namespace ZeiterfassungSDK.DependencyInjection.Modules.Terminal
         public async Task<bool> Decline(int id)
         {
             var urlaubsantrag = await GetUrlaubsantragAsync(id);
+            if (urlaubsantrag == null)
+                return false;
             UrlaubsantragConfirmRequest req = new UrlaubsantragConfirmRequest
             {
                 Fehlzeits = urlaubsantrag.Fehlzeits,

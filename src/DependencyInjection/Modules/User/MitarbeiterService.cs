@@ -29,7 +29,7 @@ namespace ZeiterfassungSDK.DependencyInjection.Modules.User
 			// A fresh plain client is built on every call so the request goes out without login
 			// credentials, since the user cannot sign in yet.
 			var options = new RestClientOptions(_baseUriConfiguration.ApiUri);
-			var restClient = new RestClient(options);
+			using var restClient = new RestClient(options);
 
 			var request = new RestRequest($"{typeof(Mitarbeiter).Name}/ResetPassword", Method.Post);
 
@@ -63,7 +63,7 @@ namespace ZeiterfassungSDK.DependencyInjection.Modules.User
 		public async Task<bool> RequestPasswordReset(PasswortChangeRequest requestobj)
 		{
 			var options = new RestClientOptions(_baseUriConfiguration.ApiUri);
-			var restClient = new RestClient(options);
+			using var restClient = new RestClient(options);
 
 			var request = new RestRequest($"{typeof(Mitarbeiter).Name}/TokenChangePassword", Method.Post);
 			request.AddJsonBody(requestobj);
@@ -80,7 +80,7 @@ namespace ZeiterfassungSDK.DependencyInjection.Modules.User
 		public async Task<bool> RequestTokenPasswortChange(string token, string password)
 		{
 			var options = new RestClientOptions(_baseUriConfiguration.ApiUri);
-			var restClient = new RestClient(options);
+			using var restClient = new RestClient(options);
 
 			var request = new RestRequest($"{typeof(Mitarbeiter).Name}/TokenChangePassword", Method.Post);
 			request.AddJsonBody(new PasswortChangeRequest { Password = password, Token = token });

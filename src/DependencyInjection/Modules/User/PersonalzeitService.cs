@@ -211,12 +211,12 @@ namespace ZeiterfassungSDK.DependencyInjection.Modules.User
 
 		#region Overviews
 		/// <summary>
-		/// This is the week overview keyed by calendar week and year. The DateTime overload below
-		/// returns a single day instead.
+		/// This is the week overview keyed by calendar week and year, the current year when none is
+		/// given. The DateTime overload below returns a single day instead.
 		/// </summary>
-		public async Task<WeekOverviewDto> GetPersonalzeitOverview(int kw, int year = 2024, CancellationToken cancellationToken = default)
+		public async Task<WeekOverviewDto> GetPersonalzeitOverview(int kw, int? year = null, CancellationToken cancellationToken = default)
 		{
-			var webResponse = new RestRequest($"{PERSONALZEIT.ENDPOINT}/overview/{kw}/{year}");
+			var webResponse = new RestRequest($"{PERSONALZEIT.ENDPOINT}/overview/{kw}/{year ?? DateTime.Now.Year}");
 			var webResult = await this.RestClient.ExecuteAsync<WeekOverviewDto>(webResponse, cancellationToken);
 			return webResult.IsSuccessful ? webResult.Data : null;
 		}
