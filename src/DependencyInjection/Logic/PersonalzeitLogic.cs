@@ -198,9 +198,6 @@ public class PersonalzeitLogic
         List<Fehlzeit> fzlist = await _fehlzeitService.GetFehlzeiten(DateTime.Now.AddDays(-70), DateTime.Now);
         if (data is null) return null;
         List<KWgroupableDayDTO> finale = new();
-        Calendar cal = myCI.Calendar;
-        CalendarWeekRule weekrule = myCI.DateTimeFormat.CalendarWeekRule;
-        DayOfWeek firstdayofweek = myCI.DateTimeFormat.FirstDayOfWeek;
         List<DateTime> days = new();
         List<DateTime> allDays = new();
 
@@ -226,8 +223,8 @@ public class PersonalzeitLogic
             List<Fehlzeit> day1fehlzeiten =
                 fzlist?.Where(x => x.Datum.Date == day.Date).ToList();
 
-            // ISO 8601 weeks, as de-DE counts them; the key takes the week's own year, so the days
-            // around New Year stay in one week.
+            // ISO 8601 weeks, as de-DE counts them, whatever the device locale; the key takes the
+            // week's own year, so the days around New Year stay in one week.
             int calendarweek = ISOWeek.GetWeekOfYear(day);
 
             if (!days.Contains(day.Date))
@@ -308,8 +305,4 @@ public class PersonalzeitLogic
     private readonly BaseUriConfiguration _baseuriconfig;
     private readonly FehlzeitService _fehlzeitService;
     private TimeSpan _dailytotalZeit;
-    /// <summary>
-    /// Fixed German culture, so the weekly grouping does not change with the device locale.
-    /// </summary>
-    CultureInfo myCI = new CultureInfo("de-DE");
 }
