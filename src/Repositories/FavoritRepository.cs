@@ -34,10 +34,10 @@ namespace ZeiterfassungSDK.Repositories
             return null;
         }
 
-        public async Task<List<FavView>> PostFavView(List<FavView> muserObjekt)
+        public async Task<List<FavView>> PostFavView(List<FavView> favViews)
         {
             RestObject rObj = new RestObject(new RestRequest(Configuration.API_ROUTE + "Favorit/FavoritView", Method.Post));
-            rObj.RestRequest.AddJsonBody<List<FavView>>(muserObjekt);
+            rObj.RestRequest.AddJsonBody<List<FavView>>(favViews);
             RequestHandler.SendRequest(rObj);
             while (!rObj.Processed)
             {

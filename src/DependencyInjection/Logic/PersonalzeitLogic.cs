@@ -202,11 +202,11 @@ public class PersonalzeitLogic
         List<DateTime> allDays = new();
 
         //collect all unique days
-        foreach (Personalzeit pensz in data)
+        foreach (Personalzeit personalzeit in data)
         {
             // The valued date takes precedence over the start date when deciding which day a
             // period belongs to.
-            days.Add(pensz.GewertetDatum is not null ? pensz.GewertetDatum.Value.Date : pensz.Start.Date);
+            days.Add(personalzeit.GewertetDatum is not null ? personalzeit.GewertetDatum.Value.Date : personalzeit.Start.Date);
         }
 
         days = days.Distinct().OrderBy(x => x).ToList();
@@ -220,7 +220,7 @@ public class PersonalzeitLogic
 
         foreach (DateTime day in allDays)
         {
-            List<Fehlzeit> day1fehlzeiten =
+            List<Fehlzeit> dayFehlzeiten =
                 fzlist?.Where(x => x.Datum.Date == day.Date).ToList();
 
             // ISO 8601 weeks, as de-DE counts them, whatever the device locale; the key takes the
@@ -233,7 +233,7 @@ public class PersonalzeitLogic
                 {
                     Date = day.Date,
                     DailyPersonalzeits = new List<Personalzeit>(),
-                    DailyFehlzeits = day1fehlzeiten ?? new List<Fehlzeit>(),
+                    DailyFehlzeits = dayFehlzeiten ?? new List<Fehlzeit>(),
                     GroupKey = ((ISOWeek.GetYear(day) + 10000) * 100) +
                                calendarweek,
                     ArbeitszeitDaily = default,
@@ -284,7 +284,7 @@ public class PersonalzeitLogic
                 {
                     Date = day.Date,
                     DailyPersonalzeits = collection,
-                    DailyFehlzeits = day1fehlzeiten ?? new List<Fehlzeit>(),
+                    DailyFehlzeits = dayFehlzeiten ?? new List<Fehlzeit>(),
                     GroupKey = calwk,
                     ArbeitszeitDaily = dailyHours,
                     FirstDailyStartGewertet = collection[0].GewertetStart ?? collection[0].Start,

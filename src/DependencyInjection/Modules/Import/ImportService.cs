@@ -14,12 +14,12 @@ namespace ZeiterfassungSDK.DependencyInjection.Modules.Import
 		/// <summary>
 		/// Import Personal zeiten
 		/// </summary>
-		/// <param name="importPausen"></param>
+		/// <param name="importBookings"></param>
 		/// <returns>Sucess or Failed</returns>
-		public async Task<bool> ImportPersonalzeit(List<ImportBookings> importPausen)
+		public async Task<bool> ImportPersonalzeit(List<ImportBookings> importBookings)
 		{
 			var request = new RestRequest("import", Method.Post);
-			request.AddJsonBody(importPausen);
+			request.AddJsonBody(importBookings);
 
 			var response = await RestClient.ExecuteAsync(request);
 

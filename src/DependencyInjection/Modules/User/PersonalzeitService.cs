@@ -45,11 +45,11 @@ namespace ZeiterfassungSDK.DependencyInjection.Modules.User
 		/// Posts the whole entity as the JSON body and returns the server's stored copy, which is
 		/// the one to keep.
 		/// </summary>
-		public async Task<Personalzeit> Create(Personalzeit personalzeit, PersonalzeitVerlaufEintragFunktion buchungsID)
+		public async Task<Personalzeit> Create(Personalzeit personalzeit, PersonalzeitVerlaufEintragFunktion funktion)
         {
             var webRequest = new RestRequest("personalzeit",Method.Post);
 			webRequest.AddJsonBody(personalzeit);
-			webRequest.AddHeader("funktion", ((int)buchungsID).ToString());
+			webRequest.AddHeader("funktion", ((int)funktion).ToString());
 			
 			var webResponse = await this.RestClient.ExecuteAsync<Personalzeit>(webRequest);
 			return webResponse.IsSuccessful ? webResponse.Data : null;
@@ -59,11 +59,11 @@ namespace ZeiterfassungSDK.DependencyInjection.Modules.User
 		/// The route id comes from the entity itself, so PersonalzeitID must be set before calling
 		/// or the PUT goes to the wrong record.
 		/// </summary>
-		public async Task<Personalzeit> Modify(Personalzeit personalzeit, PersonalzeitVerlaufEintragFunktion buchungsID)
+		public async Task<Personalzeit> Modify(Personalzeit personalzeit, PersonalzeitVerlaufEintragFunktion funktion)
         {
-			var webRequest = new RestRequest($"personalzeit" + $"/{personalzeit.PersonalzeitID}", Method.Put);
+			var webRequest = new RestRequest($"personalzeit/{personalzeit.PersonalzeitID}", Method.Put);
 			webRequest.AddJsonBody(personalzeit);
-			webRequest.AddHeader("funktion", ((int)buchungsID).ToString());
+			webRequest.AddHeader("funktion", ((int)funktion).ToString());
 
 			var webResponse = await this.RestClient.ExecuteAsync<Personalzeit>(webRequest);
 			return webResponse.IsSuccessful ? webResponse.Data : null;
@@ -176,17 +176,17 @@ namespace ZeiterfassungSDK.DependencyInjection.Modules.User
 
 		public async Task<List<Personalzeit>> GetAllForMitarbeiterByGewertetDatum(int mitarbeiterid, DateTime date)
         {
-			var webResponse = new RestRequest($"{PERSONALZEIT.ENDPOINT}/byGewertetDatum/{mitarbeiterid}/{date.ToZeiterfassungString()}");
+			var webRequest = new RestRequest($"{PERSONALZEIT.ENDPOINT}/byGewertetDatum/{mitarbeiterid}/{date.ToZeiterfassungString()}");
 
-			var webResult = await this.RestClient.ExecuteAsync<List<Personalzeit>>(webResponse);
+			var webResult = await this.RestClient.ExecuteAsync<List<Personalzeit>>(webRequest);
 			return webResult.IsSuccessful ? webResult.Data : null;
 		}
 		
 		public async Task<List<Personalzeit>> GetAllForMitarbeiterByDatum(int mitarbeiterid, DateTime date)
         {
-			var webResponse = new RestRequest($"{PERSONALZEIT.ENDPOINT}/ByDatum/{mitarbeiterid}/{date.ToZeiterfassungString()}");
+			var webRequest = new RestRequest($"{PERSONALZEIT.ENDPOINT}/ByDatum/{mitarbeiterid}/{date.ToZeiterfassungString()}");
 
-			var webResult = await this.RestClient.ExecuteAsync<List<Personalzeit>>(webResponse);
+			var webResult = await this.RestClient.ExecuteAsync<List<Personalzeit>>(webRequest);
 			return webResult.IsSuccessful ? webResult.Data : null;
 		}
 		/// <summary>
@@ -194,17 +194,17 @@ namespace ZeiterfassungSDK.DependencyInjection.Modules.User
 		/// </summary>
 		public async Task<List<PZEMobileOverview>> GetAllByDate(DateTime date)
         {
-			var webResponse = new RestRequest($"Personalzeit/view/Personalzeit/ByDate/{date.ToZeiterfassungString()}");
+			var webRequest = new RestRequest($"Personalzeit/view/Personalzeit/ByDate/{date.ToZeiterfassungString()}");
 
-			var webResult = await this.RestClient.ExecuteAsync<List<PZEMobileOverview>>(webResponse);
+			var webResult = await this.RestClient.ExecuteAsync<List<PZEMobileOverview>>(webRequest);
 			return webResult.IsSuccessful ? webResult.Data : null;
 		}
 
 		public async Task<List<Personalzeit>> GetAllByMitarbeiterAsync()
         {
-			var webResponse = new RestRequest("Personalzeit/ByMitarbeiter");
+			var webRequest = new RestRequest("Personalzeit/ByMitarbeiter");
 
-			var webResult = await this.RestClient.ExecuteAsync<List<Personalzeit>>(webResponse);
+			var webResult = await this.RestClient.ExecuteAsync<List<Personalzeit>>(webRequest);
 			return webResult.IsSuccessful ? webResult.Data : null;
 		}
 
@@ -216,15 +216,15 @@ namespace ZeiterfassungSDK.DependencyInjection.Modules.User
 		/// </summary>
 		public async Task<WeekOverviewDto> GetPersonalzeitOverview(int kw, int? year = null, CancellationToken cancellationToken = default)
 		{
-			var webResponse = new RestRequest($"{PERSONALZEIT.ENDPOINT}/overview/{kw}/{year ?? DateTime.Now.Year}");
-			var webResult = await this.RestClient.ExecuteAsync<WeekOverviewDto>(webResponse, cancellationToken);
+			var webRequest = new RestRequest($"{PERSONALZEIT.ENDPOINT}/overview/{kw}/{year ?? DateTime.Now.Year}");
+			var webResult = await this.RestClient.ExecuteAsync<WeekOverviewDto>(webRequest, cancellationToken);
 			return webResult.IsSuccessful ? webResult.Data : null;
 		}
 
 		public async Task<DayOverviewDTO> GetPersonalzeitOverview(DateTime date, CancellationToken cancellationToken = default)
 		{
-			var webResponse = new RestRequest($"{PERSONALZEIT.ENDPOINT}/overview/{date.ToZeiterfassungString()}");
-			var webResult = await this.RestClient.ExecuteAsync<DayOverviewDTO>(webResponse, cancellationToken);
+			var webRequest = new RestRequest($"{PERSONALZEIT.ENDPOINT}/overview/{date.ToZeiterfassungString()}");
+			var webResult = await this.RestClient.ExecuteAsync<DayOverviewDTO>(webRequest, cancellationToken);
 			return webResult.IsSuccessful ? webResult.Data : null;
 		}
 
@@ -232,8 +232,8 @@ namespace ZeiterfassungSDK.DependencyInjection.Modules.User
 		{
 			// If MitarbeiterID is null, the interpolation leaves an empty segment, which gives
 			// "overview/mitarbeiter//" followed by the date.
-			var webResponse = new RestRequest($"{PERSONALZEIT.ENDPOINT}/overview/mitarbeiter/{MitarbeiterID}/{date.ToZeiterfassungString()}");
-			var webResult = await this.RestClient.ExecuteAsync<DayOverviewDTO>(webResponse, cancellationToken);
+			var webRequest = new RestRequest($"{PERSONALZEIT.ENDPOINT}/overview/mitarbeiter/{MitarbeiterID}/{date.ToZeiterfassungString()}");
+			var webResult = await this.RestClient.ExecuteAsync<DayOverviewDTO>(webRequest, cancellationToken);
 			return webResult.IsSuccessful ? webResult.Data : null;
 		}
 
@@ -242,8 +242,8 @@ namespace ZeiterfassungSDK.DependencyInjection.Modules.User
 			// This uses a fixed invariant yyyy-MM-dd format instead of ToZeiterfassungString, so
 			// the path does not depend on the current culture. Month and day are always two
 			// digits.
-			var webResponse = new RestRequest($"{PERSONALZEIT.ENDPOINT}/timeline/{date.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture)}");
-			var webResult = await this.RestClient.ExecuteAsync<List<ZeiterfassungSDK.DTOs.Timeline.TimelineEntry>>(webResponse, cancellationToken);
+			var webRequest = new RestRequest($"{PERSONALZEIT.ENDPOINT}/timeline/{date.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture)}");
+			var webResult = await this.RestClient.ExecuteAsync<List<ZeiterfassungSDK.DTOs.Timeline.TimelineEntry>>(webRequest, cancellationToken);
 			return webResult.IsSuccessful ? webResult.Data : null;
 		}
 
@@ -251,8 +251,8 @@ namespace ZeiterfassungSDK.DependencyInjection.Modules.User
 		{
 			// If MitarbeiterID is null, the segment is empty and the route collapses to
 			// "timeline//" followed by the date.
-			var webResponse = new RestRequest($"{PERSONALZEIT.ENDPOINT}/timeline/{MitarbeiterID}/{date.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture)}");
-			var webResult = await this.RestClient.ExecuteAsync<List<ZeiterfassungSDK.DTOs.Timeline.TimelineEntry>>(webResponse, cancellationToken);
+			var webRequest = new RestRequest($"{PERSONALZEIT.ENDPOINT}/timeline/{MitarbeiterID}/{date.ToString("yyyy-MM-dd", CultureInfo.InvariantCulture)}");
+			var webResult = await this.RestClient.ExecuteAsync<List<ZeiterfassungSDK.DTOs.Timeline.TimelineEntry>>(webRequest, cancellationToken);
 			return webResult.IsSuccessful ? webResult.Data : null;
 		}
 
@@ -260,8 +260,8 @@ namespace ZeiterfassungSDK.DependencyInjection.Modules.User
 		{
 			// Month is not zero-padded, so March gives "-3" rather than "-03". The server route
 			// has to accept single-digit months.
-			var webResponse = new RestRequest($"Personalzeit/view/verwaltung/zeitraum/{Date.Year}-{Date.Month}");
-			var webResult = await this.RestClient.ExecuteAsync<List<VerwaltungPersonalzeitDTO>>(webResponse);
+			var webRequest = new RestRequest($"Personalzeit/view/verwaltung/zeitraum/{Date.Year}-{Date.Month}");
+			var webResult = await this.RestClient.ExecuteAsync<List<VerwaltungPersonalzeitDTO>>(webRequest);
 			return webResult.IsSuccessful ? webResult.Data : null;
 		}
 		#endregion
