@@ -43,7 +43,7 @@ namespace ZeiterfassungSDK.Helper
                     {
                         // Hundredths of an hour become minutes and are rounded by Convert.ToInt32.
                         // Example: 25 becomes 15 minutes and 33 becomes 19.8, rounded to 20.
-                        ReturnValue += Convert.ToInt32((decimal)60 * decimal.Divide(decimalHours, 100));
+                        ReturnValue += Convert.ToInt32(60 * decimal.Divide(decimalHours, 100));
                     }
                     return IsNegative ? ReturnValue * -1 : ReturnValue;
                 }

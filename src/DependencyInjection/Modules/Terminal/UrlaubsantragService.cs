@@ -61,7 +61,7 @@ namespace ZeiterfassungSDK.DependencyInjection.Modules.Terminal
             request.AddQueryParameter("ID", id);
             var response = RestClient.Execute<UrlaubsAntragDTO>(request);
 
-            return response.IsSuccessful ? true : false;
+            return response.IsSuccessful;
         }
         /// <summary>
         /// Erstellt einen neuen Urlaubsantrag 
@@ -88,7 +88,7 @@ namespace ZeiterfassungSDK.DependencyInjection.Modules.Terminal
             request.AddQueryParameter("ID", id);
             RestResponse response = await RestClient.ExecuteAsync(request);
 
-            return response.IsSuccessful ? true : false;
+            return response.IsSuccessful;
         }
         /// <summary>
         /// Create a new <see cref="UrlaubsAntrag"/> 
@@ -104,7 +104,7 @@ namespace ZeiterfassungSDK.DependencyInjection.Modules.Terminal
             request.AddQueryParameter("ausweis", ausweis);
             request.AddJsonBody(urlaubsantragRequest);
             var response = RestClient.Execute(request);
-            return response.IsSuccessful ? true : false; ;
+            return response.IsSuccessful;
 
         }
         /// <summary>
@@ -119,7 +119,7 @@ namespace ZeiterfassungSDK.DependencyInjection.Modules.Terminal
             request.AddQueryParameter("ausweis", ausweis);
             request.AddJsonBody(urlaubsantragRequest);
             var response = await RestClient.ExecuteAsync(request);
-            return response.IsSuccessful ? true : false; ;
+            return response.IsSuccessful;
 
         }
         /// <summary>
@@ -216,7 +216,7 @@ namespace ZeiterfassungSDK.DependencyInjection.Modules.Terminal
             var request = new RestRequest($"Urlaubsantrag/selection", Method.Post);
             request.AddJsonBody(req);
             var response = await RestClient.ExecuteAsync(request);
-            return response.IsSuccessful ? true : false;
+            return response.IsSuccessful;
         }
     }
 }

@@ -31,7 +31,7 @@ namespace ZeiterfassungSDK.DependencyInjection.Modules.User
 
 			// Unlike the other routes here, the prefix is a fixed string, so it does not follow a
 			// rename of the Ausweis type.
-			var request = new RestRequest($"{"Ausweis"}/ByMitarbeiter/{MitarbeiterID}", Method.Get);
+			var request = new RestRequest($"Ausweis/ByMitarbeiter/{MitarbeiterID}", Method.Get);
 			var response = await RestClient.ExecuteAsync<List<Ausweis>>(request);
 			if (!response.IsSuccessful)
 				return null;
