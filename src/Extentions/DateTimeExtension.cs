@@ -181,8 +181,7 @@ namespace ZeiterfassungSDK.Extentions
             CalendarWeekRule myCWR = myCI.DateTimeFormat.CalendarWeekRule;
             DayOfWeek myFirstDOW = myCI.DateTimeFormat.FirstDayOfWeek;
 
-            int WeekNum = myCal.GetWeekOfYear(date, myCWR, myFirstDOW);
-            return WeekNum;
+            return myCal.GetWeekOfYear(date, myCWR, myFirstDOW);
         }
 
         public static DateTime TrimSeconds(this DateTime a)

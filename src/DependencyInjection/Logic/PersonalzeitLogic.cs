@@ -129,8 +129,7 @@ public class PersonalzeitLogic
     {
         // Defaults to today when no date is given.
         date ??= DateTime.Now;
-        var pzelist = await _personalzeitService.GetAllByDate(date.Value);
-        return pzelist;
+        return await _personalzeitService.GetAllByDate(date.Value);
     }
 
     public async Task<Personalzeit> CreatePersonalzeit(Personalzeit personalzeit)
@@ -143,9 +142,7 @@ public class PersonalzeitLogic
         // whatever the caller set.
         personalzeit.MitarbeiterID = _authenticationStateService.Session!.MitarbeiterID;
         personalzeit.DeviceID = _baseuriconfig.Device.ToInt32();
-        Personalzeit? pze = await _personalzeitService.Create(personalzeit, PersonalzeitVerlaufEintragFunktion.Manuell);
-
-        return pze;
+        return await _personalzeitService.Create(personalzeit, PersonalzeitVerlaufEintragFunktion.Manuell);
     }
 
     public async Task<Personalzeit> ModifyPersonalzeit(Personalzeit personalzeit)
@@ -155,9 +152,7 @@ public class PersonalzeitLogic
 
         personalzeit.MitarbeiterID = _authenticationStateService.Session!.MitarbeiterID;
         personalzeit.DeviceID = _baseuriconfig.Device.ToInt32();
-        Personalzeit? pze = await _personalzeitService.ModifyAsync(personalzeit, personalzeit.PersonalzeitID);
-
-        return pze;
+        return await _personalzeitService.ModifyAsync(personalzeit, personalzeit.PersonalzeitID);
     }
 
     /// <summary>

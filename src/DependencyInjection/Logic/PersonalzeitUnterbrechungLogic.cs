@@ -20,8 +20,7 @@ public class PersonalzeitUnterbrechungLogic
     /// </summary>
     public async Task<PersonalzeitUnterbrechung?> PZEUnterbrechungBuchen()
     {
-        PersonalzeitUnterbrechung? dto = await _personalzeitUnterbrechungService.AutoPause();
-        return dto;
+        return await _personalzeitUnterbrechungService.AutoPause();
     }
     
     private readonly AuthenticationStateService _authenticationStateService;

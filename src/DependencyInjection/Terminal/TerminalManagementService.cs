@@ -107,9 +107,7 @@ namespace ZeiterfassungSDK.DependencyInjection.Terminal
         [Obsolete]
         public async Task<Models.Buchungsstatus> TerminalUnterbrechung(string terminal, string NFCTagID)
         {
-            RestRequest req;
-
-            req = new RestRequest("Terminal/unterbrechung", Method.Post);
+            var req = new RestRequest("Terminal/unterbrechung", Method.Post);
 
 
             try
@@ -134,9 +132,7 @@ namespace ZeiterfassungSDK.DependencyInjection.Terminal
         [Obsolete]
         public async Task<Models.Buchungsstatus> TerminalStopUnterbrechungCustom(string terminal, string NFCTagID, int dauer)
         {
-            RestRequest req;
-
-            req = new RestRequest("Terminal/StopUnterbrechungCustom", Method.Post);
+            var req = new RestRequest("Terminal/StopUnterbrechungCustom", Method.Post);
 
 
             try
@@ -167,9 +163,7 @@ namespace ZeiterfassungSDK.DependencyInjection.Terminal
         public async Task<DTOs.TerminalBuchenDTO> CreateTerminalBuchung(DTOs.TerminalBuchenDTO buchenDTO)
 
         {
-            RestRequest req;
-
-            req = new RestRequest("Terminal/buchen", Method.Post);
+            var req = new RestRequest("Terminal/buchen", Method.Post);
             // A short timeout keeps a terminal responsive; when it runs out the status is 0 and
             // the booking falls to the offline branch below.
             req.Timeout = TimeSpan.FromMilliseconds(2500);
@@ -192,15 +186,11 @@ namespace ZeiterfassungSDK.DependencyInjection.Terminal
 
                 if (response.StatusCode == HttpStatusCode.Created)
                 {
-                    var result = JsonConvert.DeserializeObject<DTOs.TerminalBuchenDTO>(response.Content);
-
-                    return result;
+                    return JsonConvert.DeserializeObject<DTOs.TerminalBuchenDTO>(response.Content);
                 }
                 else if (response.StatusCode == HttpStatusCode.OK)
                 {
-                    var result = JsonConvert.DeserializeObject<DTOs.TerminalBuchenDTO>(response.Content);
-
-                    return result;
+                    return JsonConvert.DeserializeObject<DTOs.TerminalBuchenDTO>(response.Content);
                 }
                 else if (response.StatusCode == HttpStatusCode.NoContent)
                 {

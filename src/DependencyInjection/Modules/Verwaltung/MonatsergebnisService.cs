@@ -67,8 +67,7 @@ namespace ZeiterfassungSDK.DependencyInjection.Modules.Verwaltung
         /// <param name="date">ist ein Datum das in dem Monat liegt für den die Monatsergebnisse Berechnet werden sollen </param>
         public async Task<bool> PostBerechneMonatsergebnis(DateTime date)
         {
-            RestRequest req;
-            req = new RestRequest("Monatsergebnis/BerechneMonatsergebnis/" + date.ToZeiterfassungString(false), Method.Post);
+            var req = new RestRequest("Monatsergebnis/BerechneMonatsergebnis/" + date.ToZeiterfassungString(false), Method.Post);
 
             // Only the HTTP success is returned; the bool in the response body is ignored.
             var res = await RestClient.ExecuteAsync<bool>(req);
@@ -82,9 +81,7 @@ namespace ZeiterfassungSDK.DependencyInjection.Modules.Verwaltung
 
             // Returns whatever bytes DownloadDataAsync gives; there is no status check here, so an
             // error body or null can come back in place of a PDF.
-            var result = await RestClient.DownloadDataAsync(req);
-
-            return result;
+            return await RestClient.DownloadDataAsync(req);
         }
     }
 }

@@ -22,8 +22,7 @@ namespace ZeiterfassungSDK.DependencyInjection.Modules.Verwaltung
         /// </summary>
         public async Task<List<PersonalzeitVerlaufEintragV2DTO>> GetDTOByMonth(DateTime Date)
         {
-            RestRequest req;
-            req = new RestRequest("PersonalzeitVerlaufEintrag/GetDTOByMonth/" + Date.ToZeiterfassungString(false), Method.Get);
+            var req = new RestRequest("PersonalzeitVerlaufEintrag/GetDTOByMonth/" + Date.ToZeiterfassungString(false), Method.Get);
 
             var res = await RestClient.ExecuteAsync<List<PersonalzeitVerlaufEintragV2DTO>>(req);
             // Null marks a failed request, apart from an empty month.

@@ -70,9 +70,7 @@ namespace ZeiterfassungSDK.DependencyInjection.Modules.Verwaltung
         {
             var req = new RestRequest($"Tagesergebnis/view/pdf/{MitarbeiterID}/{date.ToZeiterfassungString()}");
 
-            var result = await RestClient.DownloadDataAsync(req);
-
-            return result;
+            return await RestClient.DownloadDataAsync(req);
         }
     }
 
